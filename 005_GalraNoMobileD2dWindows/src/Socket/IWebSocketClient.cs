@@ -1,0 +1,14 @@
+using System.Threading.Tasks;
+
+namespace GalraNo.Mobile.D2d.Windows.Socket
+{
+    public interface IWebSocketClient
+    {
+        /// <summary>
+        /// forceReconnection requests a new connection even when one already exists.
+        /// </summary>
+        bool InitializeConnection(bool forceReconnection = false);
+        bool SocketConnectionClosed();
+        Task<bool> ApplicationClosed();
+    }
+}
