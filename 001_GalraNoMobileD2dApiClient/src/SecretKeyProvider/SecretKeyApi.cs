@@ -56,6 +56,8 @@ namespace GalraNo.Mobile.D2d.ApiClient.SecretKeyProvider
                 {
                     responce.isSecureConnection = true;
                     responce.secureConnectionMsg = "secure connection successful";
+                    // Stored encrypted, so that the next start reconnects with it.
+                    encryptData.GeneratePDF(responce.apiData.secretKey);
                 }
                 else
                 {

@@ -16,11 +16,12 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Constant
         public static readonly string WinCurrentUserName = WindowsIdentity.GetCurrent().Name.Replace(@"\", "").ToLower();
         /// <summary>
         /// If Environmentkey is missing this is null, string.Concat yields hosts such as
-        /// "d2d-api-.corp.example", and ConfigEnvironment throws.
+        /// "d2d-api-.corp.example", and ConfigEnvironment throws. Each host is taken from its own
+        /// setting (D2DWebSocketBaseURL, D2DApiBaseURL, D2DPackageBaseURL) when that is present.
         /// </summary>
         public static readonly string Environment = ConfigurationManager.AppSettings["Environmentkey"];
-        public static readonly string D2DWebSocketBaseURL = string.Concat("wss://d2d-wss-",Environment, ".corp.example");
-        public static readonly string D2DApiBaseURL = string.Concat("https://d2d-api-", Environment, ".corp.example/");
+        public static readonly string D2DWebSocketBaseURL = ConfigurationManager.AppSettings["D2DWebSocketBaseURL"] ?? string.Concat("wss://d2d-wss-",Environment, ".corp.example");
+        public static readonly string D2DApiBaseURL = ConfigurationManager.AppSettings["D2DApiBaseURL"] ?? string.Concat("https://d2d-api-", Environment, ".corp.example/");
 
         /// <summary>
         /// The token hash is appended to the end of this path, after "&amp;hash=".
@@ -53,8 +54,9 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Constant
         /// These fields are declared after ConfigEnvironment but are still static initializers,
         /// which run in textual order.
         /// </summary>
-        public static readonly string S3BucketMsiInstallerFile = string.Concat("https://d2d-package", ConfigEnvironment(), ".corp.example", "/MSI-installer/", "GalraNoD2D.msi");
-        public static readonly string S3BucketMsiInstallerVersionFile = string.Concat("https://d2d-package", ConfigEnvironment(), ".corp.example", "/MSI-installer/version.txt");
+        public static readonly string D2DPackageBaseURL = ConfigurationManager.AppSettings["D2DPackageBaseURL"] ?? string.Concat("https://d2d-package", ConfigEnvironment(), ".corp.example");
+        public static readonly string S3BucketMsiInstallerFile = string.Concat(D2DPackageBaseURL, "/MSI-installer/", "GalraNoD2D.msi");
+        public static readonly string S3BucketMsiInstallerVersionFile = string.Concat(D2DPackageBaseURL, "/MSI-installer/version.txt");
         public static readonly string LogAPIPath = "log";
         public static readonly string DesktopDisplayName = string.Concat("Device Name: " , DesktopHostName.Replace(".", "") , "_" , WinCurrentUserName);
 

@@ -96,8 +96,7 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Helper
 
         public string ReadPdfText(string file)
         {
-            // Reads the whole file, so with several appended lines only a single-line file
-            // decrypts correctly.
+            // Reads the whole file, which GeneratePDF writes as a single line.
             return DecryptString_Aes(File.ReadAllText(file));
         }
 
@@ -106,9 +105,9 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Helper
             string testfilePath = LocationProperties.SecretKeyFolderPath + _SecretKeyFileName;
             string securetext = EncryptString_Aes(SecretKey);
 
-            // Opens the file in Append mode. A second call adds a line instead of replacing the
-            // key, and fails if the folder is missing.
-            StreamWriter sw = new StreamWriter(new FileStream(testfilePath, FileMode.Append, FileAccess.Write));
+            // Replaces any earlier key, so that the file holds the one line that ReadPdfText
+            // decrypts. Fails if the folder is missing.
+            StreamWriter sw = new StreamWriter(new FileStream(testfilePath, FileMode.Create, FileAccess.Write));
             sw.WriteLine(securetext);
             sw.Close();
         }

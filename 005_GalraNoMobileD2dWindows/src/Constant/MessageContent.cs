@@ -198,7 +198,7 @@ namespace GalraNo.Mobile.D2d.Windows.Constant
                 {
                     // The setting is lowercased before it is compared, so the EnvironmentType name
                     // has to be lowercase for production to match and get no suffix.
-                    if (ConfigurationManager.AppSettings["Environmentkey"].ToLower() != EnvironmentType.PRODUCTION.ToString())
+                    if (ConfigurationManager.AppSettings["Environmentkey"].ToLower() != EnvironmentType.prod.ToString())
                     {
                         versionNumber = versionNumber + "(" + ConfigurationManager.AppSettings["Environmentkey"] + ")";
                     }

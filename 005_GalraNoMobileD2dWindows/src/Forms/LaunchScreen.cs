@@ -338,23 +338,23 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// </summary>
         public static void ImageMaster(StreamType messageType)
         {
-            // Socket_Row and G2_Pause both show the connected view and lock the pair button.
-            // G2_Start only swaps in the dictation animation and text. Socket_DisConnect unlocks
+            // connected and pause both show the connected view and lock the pair button.
+            // dictation only swaps in the dictation animation and text. disconnected unlocks
             // pairing and shows the disconnected view. Other types change nothing.
             switch (messageType)
             {
-                case StreamType.Socket_Row:
+                case StreamType.connected:
                     ReConnected();
                     DisablePairNewDeviceButton();
                     break;
-                case StreamType.Socket_DisConnect:
+                case StreamType.disconnected:
                     UnablePairNewdeviceButton();
                     DisConnectConnected();
                     break;
-                case StreamType.G2_Start:
+                case StreamType.dictation:
                     StreamingPlayImage();
                     break;
-                case StreamType.G2_Pause:
+                case StreamType.pause:
                     ReConnected();
                     DisablePairNewDeviceButton();
                     break;
@@ -551,7 +551,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                     iwebSocketClient.InitializeConnection(socketConnection: false);
                     GetActiveProcess._isConnectionClosedByUser = true;
                 }
-                GetActiveProcess.TornetraUser = string.Empty;
+                GetActiveProcess.NgmUser = string.Empty;
 
             }
             catch (Exception ex)

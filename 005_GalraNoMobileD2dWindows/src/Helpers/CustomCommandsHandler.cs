@@ -27,6 +27,14 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
         private const uint WM_GETTEXTLENGTH = 0x000E;
         private const uint WM_GETTEXT = 0x000D;
         private const uint EM_SCROLLCARET = 0x00B7;
+        public const uint EM_GETSEL = WindowMessage.EM_GETSEL;
+        public const uint EM_SETSEL = WindowMessage.EM_SETSEL;
+        public const uint EM_REPLACESEL = 0x00C2;
+        public enum EditControlMessages : uint
+        {
+            EM_GETSEL = WindowMessage.EM_GETSEL,
+            EM_SETSEL = WindowMessage.EM_SETSEL
+        }
         public static nint GetTextArea(Process activeProcess)
         {
             try

@@ -34,7 +34,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                 case CommandGroupType.Toggle:
                     ToggleCase(actionCommand);
                     break;
-                case CommandGroupType.Caps:
+                case CommandGroupType.CapsLock:
                     capsOnOff(actionCommand);
                     break;
                 case CommandGroupType.Undo:
@@ -53,28 +53,28 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             NavigationShortKey key = (NavigationShortKey)Convert.ToInt32(actionCommand);
             switch (key)
             {
-                case NavigationShortKey.SELECT_CURRENT_SENTENCE:
+                case NavigationShortKey.SelectCurrentSentence:
                     _sentenceObj.SelectCurrentSentence();
                     break;
-                case NavigationShortKey.SELECT_PREV_SENTENCE:
+                case NavigationShortKey.SelectPreviousSentence:
                     _sentenceObj.SelectPreviousSentence();
                     break;
-                case NavigationShortKey.SELECT_NEXT_SENTENCE:
+                case NavigationShortKey.SelectNextSentence:
                     _sentenceObj.SelectNextSentence();
                     break;
-                case NavigationShortKey.DELETE_CURRENT_SENTENCE:
+                case NavigationShortKey.DeleteCurrentSentence:
                     _sentenceObj.DeleteCurrentSentence();
                     break;
-                case NavigationShortKey.DELETE_PREV_SENTENCE:
+                case NavigationShortKey.DeletePreviousSentence:
                     _sentenceObj.DeletePreviousSentence();
                     break;
-                case NavigationShortKey.DELETE_NEXT_SENTENCE:
+                case NavigationShortKey.DeleteNextSentence:
                     _sentenceObj.DeleteNextSentence();
                     break;
-                case NavigationShortKey.CURSOR_BEGIN_SENTENCE:
+                case NavigationShortKey.CursorBeginSentence:
                     _sentenceObj.CursorBeginSentence();
                     break;
-                case NavigationShortKey.CURSOR_END_SENTENCE:
+                case NavigationShortKey.CursorEndSentence:
                     _sentenceObj.CursorEndSentence();
                     break;
 
@@ -88,28 +88,28 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             NavigationShortKey key = (NavigationShortKey)Convert.ToInt32(actionCommand);
             switch (key)
             {
-                case NavigationShortKey.SELECT_CURRENT_PARAGRAPH:
+                case NavigationShortKey.SelectCurrentParagraph:
                     paragraphCustomCommands.SelectCurrentParagraph();
                     break;
-                case NavigationShortKey.SELECT_PREV_PARAGRAPH:
+                case NavigationShortKey.SelectPreviousParagraph:
                     paragraphCustomCommands.SelectPreviousParagraph();
                     break;
-                case NavigationShortKey.SELECT_NEXT_PARAGRAPH:
+                case NavigationShortKey.SelectNextParagraph:
                     paragraphCustomCommands.SelectNextParagraph();
                     break;
-                case NavigationShortKey.DELETE_CURRENT_PARAGRAPH:
+                case NavigationShortKey.DeleteCurrentParagraph:
                     paragraphCustomCommands.DeleteCurrentParagraph();
                     break;
-                case NavigationShortKey.DELETE_PREV_PARAGRAPH:
+                case NavigationShortKey.DeletePreviousParagraph:
                     paragraphCustomCommands.DeletePreviousParagraph();
                     break;
-                case NavigationShortKey.DELETE_NEXT_PARAGRAPH:
+                case NavigationShortKey.DeleteNextParagraph:
                     paragraphCustomCommands.DeleteNextParagraph();
                     break;
-                case NavigationShortKey.CURSOR_END_PARAGRAPH:
+                case NavigationShortKey.CursorEndParagraph:
                     paragraphCustomCommands.CursorEndParagraph();
                     break;
-                case NavigationShortKey.CURSOR_BEGIN_PARAGRAPH:
+                case NavigationShortKey.CursorBeginParagraph:
                     paragraphCustomCommands.CursorBeginParagraph();
                     break;
 
@@ -125,13 +125,13 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             NavigationShortKey key = (NavigationShortKey)Convert.ToInt32(actionCommand);
             switch (key)
             {
-                case NavigationShortKey.SELECT_NEXT_WORD:
+                case NavigationShortKey.SelectNext:
                     wordCommands.SelectNext();
                     break;
-                case NavigationShortKey.SELECT_PREV_WORD:
+                case NavigationShortKey.SelectPrevious:
                     wordCommands.SelectPrev();
                     break;
-                case NavigationShortKey.SELECT_WORD:
+                case NavigationShortKey.SelectWord:
                     wordCommands.SelectWord(textToSelect);
                     break;
 
@@ -145,10 +145,10 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             NavigationShortKey key = (NavigationShortKey)Convert.ToInt32(actionCommand);
             switch (key)
             {
-                case NavigationShortKey.SELECT_NEXT_FIELD:
+                case NavigationShortKey.NextField:
                     nextField.NextField();
                     break;
-                case NavigationShortKey.SELECT_PREV_FIELD:
+                case NavigationShortKey.PreviousField:
                     nextField.PreviousField();
                     break;
 
@@ -162,10 +162,10 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             NavigationShortKey key = (NavigationShortKey)Convert.ToInt32(actionCommand);
             switch (key)
             {
-                case NavigationShortKey.INSERT_BEFORE:
+                case NavigationShortKey.InsertBefore:
                     cursor.InsertBefore(textToSelect);
                     break;
-                case NavigationShortKey.INSERT_AFTER:
+                case NavigationShortKey.InsertAfter:
                     cursor.InsertAfter(textToSelect);
                     break;
 
@@ -180,7 +180,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             NavigationShortKey key = (NavigationShortKey)Convert.ToInt32(actionCommand);
             switch (key)
             {
-                case NavigationShortKey.TOGGLE_TEXT:
+                case NavigationShortKey.TOGGLECASE:
                     _toggleCaseCommand.ToggleText();
                     break;
                 default:
@@ -193,7 +193,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             NavigationShortKey key = (NavigationShortKey)Convert.ToInt32(actionCommand);
             switch (key)
             {
-                case NavigationShortKey.SELECT_ALL:
+                case NavigationShortKey.SELECTALL:
                     _selectAllCase.SelectAllText();
                     break;
                 default:
@@ -206,10 +206,10 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             NavigationShortKey key = (NavigationShortKey)Convert.ToInt32(actionCommand);
             switch (key)
             {
-                case NavigationShortKey.LOWERCASE_TEXT:
+                case NavigationShortKey.LowercaseSelection:
                     capsLock.LowercaseSelection();
                     break;
-                case NavigationShortKey.UPPERCASE_TEXT:
+                case NavigationShortKey.UppercaseSelection:
                     capsLock.UppercaseSelection();
                     break;
                 default:

@@ -55,7 +55,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
         {
             // Message is returned when parsing fails or the frame is a connectionupdate, because
             // the catch and the skip both leave eType untouched.
-            StreamType eType = StreamType.Message;
+            StreamType eType = StreamType.message;
             try
             {
                 // Frames whose type is "connectionupdate" in any case are ignored completely and
@@ -88,12 +88,12 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
 
                     int commandValue;
                     int.TryParse(awsStreamDto.data, out commandValue);
-                    // The only frame dropped here is a StartSpeechBox command that arrives while
-                    // the speech box is closed. The comparison with the lower-cased type relies on
+                    // The only frame dropped here is an OpenSpeechBox command that arrives while
+                    // the speech box is already open. The comparison with the lower-cased type relies on
                     // the enum names' ToString matching it.
-                    if (GetActiveProcess._isSetTargetWindowEnabled || (awsStreamDto.type.ToLower() == StreamType.Connected.ToString() ||
-                        awsStreamDto.type.ToLower() == StreamType.Disconnected.ToString() || awsStreamDto.type.ToLower() == StreamType.ESignal.ToString() ||
-                        commandValue != (int)NavigationShortKey.StartSpeechBox))
+                    if (!GetActiveProcess._isSetTargetWindowEnabled || (awsStreamDto.type.ToLower() == StreamType.connected.ToString() ||
+                        awsStreamDto.type.ToLower() == StreamType.disconnected.ToString() || awsStreamDto.type.ToLower() == StreamType.dictation.ToString() ||
+                        commandValue != (int)NavigationShortKey.OpenSpeechBox))
                     {
                         ManageStreamEvents(awsStreamDto, type);
                     }
@@ -120,7 +120,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
         {
             switch (messageType)
             {
-                case StreamType.Message:
+                case StreamType.message:
                     //Send string to Active Editor
                     isSeqMissed = false;
                     // A duplicate seq throws here from Dictionary.Add. ProcessData catches and
@@ -172,12 +172,12 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                         StartSeqTimerThread();
                     break;
 
-                case StreamType.Navigation:
+                case StreamType.command:
                     int commandValue;
                     int.TryParse(streamText.data, out commandValue);
-                    // The speech box is brought forward so the keystrokes reach it. A
-                    // StartSpeechBox command is left alone.
-                    if (GetActiveProcess._isSetTargetWindowEnabled && commandValue != (int)NavigationShortKey.StartSpeechBox)
+                    // The speech box is brought forward so the keystrokes reach it. An
+                    // OpenSpeechBox command is left alone.
+                    if (GetActiveProcess._isSetTargetWindowEnabled && commandValue != (int)NavigationShortKey.OpenSpeechBox)
                         _SpeechboxScreen.OpenTargetWindow();
 
                     inavigationControls.NavigationCall(streamText.data, streamText.searchText);
@@ -185,7 +185,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Command received : " + streamText.data);
                     break;
 
-                case StreamType.Connected:
+                case StreamType.connected:
                     // On connect and disconnect the next expected sequence resets to 1, so
                     // numbering starts again with each session.
                     MessageContent.LastStreamSequenceNumber = 1;
@@ -195,7 +195,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                     CursorEvents.ConnectUserName = streamText.data;
                     CursorEvents.NGMUserID = streamText.NGMUserID;
 
-                    LaunchScreen.ImageMaster(StreamType.Connected);
+                    LaunchScreen.ImageMaster(StreamType.connected);
                     if (LaunchScreen._LaunchScreen.WindowState == FormWindowState.Minimized)
                     {
                         LaunchScreen._LaunchScreen.WindowState = FormWindowState.Normal;
@@ -212,13 +212,13 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Connected User Name : " + streamText.data);
                     break;
 
-                case StreamType.Disconnected:
+                case StreamType.disconnected:
                     MessageContent.LastStreamSequenceNumber = 1;
                     GetActiveProcess.NgmUser = streamText.data;
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Dev Disconnected User Name : " + streamText.data);
                     if (GetActiveProcess._isDisconnected)
                     {
-                        LaunchScreen.ImageMaster(StreamType.Disconnected);
+                        LaunchScreen.ImageMaster(StreamType.disconnected);
                         if (LaunchScreen._LaunchScreen.WindowState == FormWindowState.Minimized)
                         {
                             LaunchScreen._LaunchScreen.WindowState = FormWindowState.Normal;
@@ -228,13 +228,13 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Disconnected User Name : " + streamText.data);
                     break;
 
-                case StreamType.ESignal:
+                case StreamType.dictation:
                     // The data must be "true" or "false" in any case. Any other value makes
                     // bool.Parse throw, and the exception is logged upstream.
                     if (bool.Parse(streamText.data))
-                        LaunchScreen.ImageMaster(StreamType.ESignal);
+                        LaunchScreen.ImageMaster(StreamType.dictation);
                     else
-                        LaunchScreen.ImageMaster(StreamType.ESignalFailed);
+                        LaunchScreen.ImageMaster(StreamType.pause);
                     break;
             }
         }

@@ -64,53 +64,53 @@ namespace GalraNo.Mobile.D2d.Windows.NavigationCommand
                 // the switch and does nothing.
                 switch ((NavigationShortKey)Convert.ToInt32(KeyStrokeCmd))
                 {
-                    case NavigationShortKey.SelectAllText:
+                    case NavigationShortKey.SELECTALL:
                         // When the speech box is the target, SendKeys goes to whichever window has
                         // focus. The caller opens the speech box window first so that the keys
                         // land there.
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             System.Windows.Forms.SendKeys.SendWait("^{a}");
                         else
-                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.SelectAll, KeyStrokeCmd, "");
+                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Select, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.OpenSpeechBoxScreen:
+                    case NavigationShortKey.OpenSpeechBox:
                         // This opens the speech box whatever the current target is, so it has no
                         // editor branch.
                         LaunchScreen.OpenSpeechBox("Speech Box opened by Command");
                         break;
 
-                    case NavigationShortKey.ScrollPageUp:
+                    case NavigationShortKey.SCROLLUP:
                         // Scrolling, start/end of text, delete and clipboard commands always use
                         // raw keystrokes. They reach whichever window has focus, with no speech
                         // box or editor branch.
                         System.Windows.Forms.SendKeys.SendWait("{PGUP}");
                         break;
 
-                    case NavigationShortKey.ScrollPageDown:
+                    case NavigationShortKey.SCROLLDOWN:
                         System.Windows.Forms.SendKeys.SendWait("{PGDN}");
                         break;
 
-                    case NavigationShortKey.GoToStartofText:
+                    case NavigationShortKey.BEGINDOCUMENT:
                         System.Windows.Forms.SendKeys.SendWait("^{HOME}");
                         break;
 
-                    case NavigationShortKey.GoToEndOfText:
+                    case NavigationShortKey.ENDDOCUMENT:
                         System.Windows.Forms.SendKeys.SendWait("^{END}");
                         break;
 
-                    case NavigationShortKey.SelectPreviousField:
+                    case NavigationShortKey.PreviousField:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectPreviousField();
                         else
-                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.NextPrevField, KeyStrokeCmd, "");
+                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Field, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.SelectNextField:
+                    case NavigationShortKey.NextField:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectNextField();
                         else
-                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.NextPrevField, KeyStrokeCmd, "");
+                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Field, KeyStrokeCmd, "");
                         break;
 
                     // An empty or null searchText makes this command a no-op on both paths. The
@@ -126,14 +126,14 @@ namespace GalraNo.Mobile.D2d.Windows.NavigationCommand
                         }
                         break;
 
-                    case NavigationShortKey.SelectNextWord:
+                    case NavigationShortKey.SelectNext:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectNextWord();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Word, KeyStrokeCmd, searchText);
                         break;
 
-                    case NavigationShortKey.SelectPreviousWord:
+                    case NavigationShortKey.SelectPrevious:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectPreviousWord();
                         else
@@ -148,7 +148,7 @@ namespace GalraNo.Mobile.D2d.Windows.NavigationCommand
                             if (GetActiveProcess._isSetTargetWindowEnabled)
                                 _SpeechboxScreen.InsertAfter(searchText.ToLower());
                             else
-                                navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.InsertAfterBefore, KeyStrokeCmd, searchText);
+                                navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Cursor, KeyStrokeCmd, searchText);
                         }
                         break;
 
@@ -158,62 +158,62 @@ namespace GalraNo.Mobile.D2d.Windows.NavigationCommand
                             if (GetActiveProcess._isSetTargetWindowEnabled)
                                 _SpeechboxScreen.InsertBefore(searchText.ToLower());
                             else
-                                navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.InsertAfterBefore, KeyStrokeCmd, searchText);
+                                navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Cursor, KeyStrokeCmd, searchText);
                         }
                         break;
 
                     // The sentence commands all share the Sentence group, so on the editor path
                     // KeyStrokeCmd is what tells them apart.
-                    case NavigationShortKey.GoToStartOfCurrentSentence:
+                    case NavigationShortKey.CursorBeginSentence:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.BeginingOfSentence();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Sentence, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.GoToEndOfCurrentSentence:
+                    case NavigationShortKey.CursorEndSentence:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.EndOfSentence();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Sentence, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.SelectTheCurrentSentence:
+                    case NavigationShortKey.SelectCurrentSentence:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectCurrentSentence();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Sentence, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.SelectTheNextSentence:
+                    case NavigationShortKey.SelectNextSentence:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectNextSentence();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Sentence, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.SelectThePreviousSentence:
+                    case NavigationShortKey.SelectPreviousSentence:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectPreviousSentence();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Sentence, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.DeleteTheCurrentSentence:
+                    case NavigationShortKey.DeleteCurrentSentence:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.DeleteCurrentSentence();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Sentence, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.DeleteTheNextSentence:
+                    case NavigationShortKey.DeleteNextSentence:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.DeleteNextSentence();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Sentence, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.DeleteThePreviousSentence:
+                    case NavigationShortKey.DeletePreviousSentence:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.DeletePreviousSentence();
                         else
@@ -222,111 +222,111 @@ namespace GalraNo.Mobile.D2d.Windows.NavigationCommand
 
                     // The paragraph commands share the Paragraph group the same way, and
                     // KeyStrokeCmd picks the action.
-                    case NavigationShortKey.GoToStartOfCurrentPara:
+                    case NavigationShortKey.CursorBeginParagraph:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.CursorBeginingOfParagraph();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Paragraph, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.GoToEndOfCurrentPara:
+                    case NavigationShortKey.CursorEndParagraph:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.CursorEndParagraph();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Paragraph, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.SelectTheCurrentPara:
+                    case NavigationShortKey.SelectCurrentParagraph:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectCurrentParagraph();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Paragraph, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.SelectTheNextPara:
+                    case NavigationShortKey.SelectNextParagraph:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectNextParagraph();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Paragraph, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.SelectThePreviousPara:
+                    case NavigationShortKey.SelectPreviousParagraph:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.SelectPreviousParagraph();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Paragraph, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.DeleteTheCurrentPara:
+                    case NavigationShortKey.DeleteCurrentParagraph:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.DeleteCurrentParagraph();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Paragraph, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.DeleteTheNextPara:
+                    case NavigationShortKey.DeleteNextParagraph:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.DeleteNextParagraph();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Paragraph, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.DeleteThePreviousPara:
+                    case NavigationShortKey.DeletePreviousParagraph:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.DeletePreviousParagraph();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Paragraph, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.DeleteTheText:
+                    case NavigationShortKey.DeleteSelection:
                         System.Windows.Forms.SendKeys.SendWait("{DELETE}");
                         break;
 
-                    case NavigationShortKey.Paste:
+                    case NavigationShortKey.PasteSelection:
                         System.Windows.Forms.SendKeys.SendWait("^(v)");
                         break;
 
-                    case NavigationShortKey.CopyTheText:
+                    case NavigationShortKey.CopySelection:
                         System.Windows.Forms.SendKeys.SendWait("^(c)");
                         break;
 
-                    case NavigationShortKey.CutTheText:
+                    case NavigationShortKey.CutSelection:
                         System.Windows.Forms.SendKeys.SendWait("^(x)");
                         break;
 
-                    // The command sends only a Down arrow key, whatever its name suggests.
-                    case NavigationShortKey.FindInSimbajs:
+                    // A Down arrow key clears the selection.
+                    case NavigationShortKey.UnSelect:
                         System.Windows.Forms.SendKeys.SendWait("{DOWN}");
                         break;
 
-                    case NavigationShortKey.ConvertTextToUpperCase:
+                    case NavigationShortKey.UppercaseSelection:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.TextUpperCase();
                         else
-                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.UpperCase, KeyStrokeCmd, "");
+                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.CapsLock, KeyStrokeCmd, "");
                         break;
 
                     // The lower-case command uses the same UpperCase group as the upper-case one,
                     // and KeyStrokeCmd chooses the direction.
-                    case NavigationShortKey.ConvertTextToLower:
+                    case NavigationShortKey.LowercaseSelection:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.TextLowerCase();
                         else
-                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.UpperCase, KeyStrokeCmd, "");
+                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.CapsLock, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.DoUndo:
+                    case NavigationShortKey.UNDO:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.Undo();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Undo, KeyStrokeCmd, "");
                         break;
 
-                    case NavigationShortKey.ToggleCase:
+                    case NavigationShortKey.TOGGLECASE:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                             _SpeechboxScreen.TextToggleCase();
                         else
-                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.TextToggleCase, KeyStrokeCmd, "");
+                            navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Toggle, KeyStrokeCmd, "");
                         break;
                 }
             }

@@ -5,9 +5,9 @@ namespace GalraNo.Mobile.D2d.Windows.Socket
     public interface IWebSocketClient
     {
         /// <summary>
-        /// forceReconnection requests a new connection even when one already exists.
+        /// socketConnection requests a new connection even when one already exists.
         /// </summary>
-        bool InitializeConnection(bool forceReconnection = false);
+        bool InitializeConnection(bool socketConnection = false);
         bool SocketConnectionClosed();
         Task<bool> ApplicationClosed();
     }
