@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using GalraNo.Mobile.D2d.CommanEntity.Constant;
+using GalraNo.Mobile.D2d.CommanEntity.Helper;
+using GalraNo.Mobile.D2d.CommanEntity.SeriLog;
+using GalraNo.Mobile.D2d.Windows.Helpers;
+using Xunit;
+
+namespace GalraNo.Mobile.D2d.Tests
+{
+    [Collection("stand-in")]
+    public class LogTests
+    {
+        private readonly StandInServer standIn;
+
+        public LogTests(StandInServer standIn)
+        {
+            this.standIn = standIn;
+        }
+
+        private static string ReadShared(string path)
+        {
+            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        [Fact]
+        public void Logs_are_written_and_a_rolled_file_is_archived_at_start_and_uploaded()
+        {
+            Directory.CreateDirectory(LocationProperties.LogFolderPath);
+            Bootstrapper.Init();
+            ISeriLogger logger = DependencyInjector.Retrieve<ISeriLogger>();
+            string marker = Guid.NewGuid().ToString("N");
+
+            logger.WriteInformationLog("LogTests", "Write", "info " + marker);
+            logger.WriteErrorLog("LogTests", "Write", "failure " + marker, "trace");
+            string written = string.Join("", Directory.GetFiles(LocationProperties.LogFolderPath).Select(ReadShared));
+            Assert.Contains("[INF] Class Name: LogTests, Method Name: Write, Info Msg: info " + marker, written);
+            Assert.Contains("[ERR] Class Name: LogTests, Method Name: Write, Error Msg: failure " + marker, written);
+
+            string rolled = "LogFile_" + marker + ".txt";
+            File.WriteAllText(Path.Combine(LocationProperties.LogFolderPath, rolled), "rolled " + marker);
+            logger.BackgroundThreadPostSeriLogOnAppStart();
+
+            string uploaded = Path.Combine(standIn.LogFolder, ServiceUrls.DesktopHostName.Replace(".", "") + "_" + ServiceUrls.WinCurrentUserName, rolled);
+            for (int attempt = 0; attempt < 100 && !File.Exists(uploaded); attempt++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.Equal("rolled " + marker, File.ReadAllText(uploaded));
+            Assert.DoesNotContain(Directory.GetFiles(LocationProperties.LogFolderPath).Concat(Directory.GetFiles(LocationProperties.DestinationFile)), file => file.EndsWith(rolled));
+        }
+    }
+}
