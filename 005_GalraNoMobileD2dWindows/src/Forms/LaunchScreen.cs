@@ -146,6 +146,8 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             else if (CloseConfirmationScreen.ShowDialog(this) == DialogResult.Yes)
             {
                 logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "App close button clicked > App is about to close");
+                // Confirmed once: the Closing handler lets the exit through without asking again.
+                GetActiveProcess._isCloseApplication = true;
                 Application.Exit();
             }
 
