@@ -88,6 +88,9 @@ app.Map("/", async (HttpContext context) =>
         return;
     }
     using WebSocket socket = await context.WebSockets.AcceptWebSocketAsync();
+    // The paired phone joins a moment after the desktop, as the launch screen expects: it shows
+    // the reconnect state first, then the connected frame.
+    await Task.Delay(TimeSpan.FromSeconds(1));
     await Send(sendGate, socket, JsonSerializer.Serialize(new
     {
         type = "connected", data = pairing.Phone.userName, mobileID = pairing.Phone.mobileID,
