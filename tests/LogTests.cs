@@ -47,12 +47,13 @@ namespace GalraNo.Mobile.D2d.Tests
             logger.BackgroundThreadPostSeriLogOnAppStart();
 
             string uploaded = Path.Combine(standIn.LogFolder, ServiceUrls.DesktopHostName.Replace(".", "") + "_" + ServiceUrls.WinCurrentUserName, rolled);
-            for (int attempt = 0; attempt < 100 && !File.Exists(uploaded); attempt++)
+            Func<bool> kept = () => Directory.GetFiles(LocationProperties.LogFolderPath).Concat(Directory.GetFiles(LocationProperties.DestinationFile)).Any(file => file.EndsWith(rolled));
+            for (int attempt = 0; attempt < 100 && (!File.Exists(uploaded) || kept()); attempt++)
             {
                 Thread.Sleep(100);
             }
             Assert.Equal("rolled " + marker, File.ReadAllText(uploaded));
-            Assert.DoesNotContain(Directory.GetFiles(LocationProperties.LogFolderPath).Concat(Directory.GetFiles(LocationProperties.DestinationFile)), file => file.EndsWith(rolled));
+            Assert.False(kept(), "the uploaded file is still kept on the desktop");
         }
     }
 }
