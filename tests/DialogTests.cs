@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using GalraNo.Mobile.D2d.Windows.Constant;
@@ -38,6 +40,17 @@ namespace GalraNo.Mobile.D2d.Tests
             ui.Start();
             Assert.True(ui.Join(TimeSpan.FromSeconds(30)), "the dialog was not answered");
             return (result, message);
+        }
+
+        [Fact]
+        public void Forms_find_the_icon_that_their_InitializeComponent_reads()
+        {
+            // ComponentResourceManager(typeof(form)) looks the resources up under the form's full name.
+            foreach (string form in new[] { "LaunchScreen", "SpeechBox", "CloseSpeechboxScreen" })
+            {
+                var resources = new ResourceManager("GalraNo.Mobile.D2d.Windows.Forms." + form, typeof(CloseConfirmationScreen).Assembly);
+                Assert.IsType<Icon>(resources.GetObject("$this.Icon"));
+            }
         }
 
         [Fact]

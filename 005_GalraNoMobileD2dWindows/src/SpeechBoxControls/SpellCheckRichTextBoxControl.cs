@@ -49,9 +49,14 @@ namespace GalraNo.Mobile.D2d.Windows.SpeechBoxControls
             Clipboard.SetText(WholeText());
         }
 
+        /// <summary>
+        /// The editor's text without the paragraph break that ends every document, so that an
+        /// empty editor gives an empty string.
+        /// </summary>
         private string WholeText()
         {
-            return new TextRange(speechtextbox.Document.ContentStart, speechtextbox.Document.ContentEnd).Text;
+            string text = new TextRange(speechtextbox.Document.ContentStart, speechtextbox.Document.ContentEnd).Text;
+            return text.EndsWith("\r\n") ? text.Substring(0, text.Length - 2) : text;
         }
     }
 }
