@@ -44,6 +44,14 @@ namespace GalraNo.Mobile.D2d.Windows.SpeechBoxControls
             Keyboard.Focus(speechtextbox);
         }
 
+        /// <summary>
+        /// The command handler focuses the control: the editor inside takes the focus.
+        /// </summary>
+        public new bool Focus()
+        {
+            return speechtextbox.Focus();
+        }
+
         public void CopyText()
         {
             Clipboard.SetText(WholeText());
