@@ -24,10 +24,18 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
 
         public static DialogResult ShowDialog(IWin32Window c)
         {
-            using (var _CloseConfirmationScreen = new CloseConfirmationScreen())
+            return Ask(new CloseConfirmationScreen());
+        }
+
+        /// <summary>
+        /// Shows the dialog on top, as CloseSpeechboxScreen does, and disposes it once answered.
+        /// </summary>
+        protected static DialogResult Ask(CloseConfirmationScreen dialog)
+        {
+            using (dialog)
             {
-                _CloseConfirmationScreen.TopMost = true;
-                return _CloseConfirmationScreen.ShowDialog();
+                dialog.TopMost = true;
+                return dialog.ShowDialog();
             }
         }
 

@@ -14,11 +14,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
 
         public static new DialogResult ShowDialog(IWin32Window c)
         {
-            using (var _CloseSpeechboxConfirmationScreen = new CloseSpeechboxConfirmationScreen())
-            {
-                _CloseSpeechboxConfirmationScreen.TopMost = true;
-                return _CloseSpeechboxConfirmationScreen.ShowDialog();
-            }
+            return Ask(new CloseSpeechboxConfirmationScreen());
         }
     }
 }

@@ -3,7 +3,6 @@ using GalraNo.Mobile.D2d.Windows.Forms;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using System.Windows.Input;
 using System.Windows.Media;
 
 namespace GalraNo.Mobile.D2d.Windows.SpeechBoxControls
@@ -40,8 +39,7 @@ namespace GalraNo.Mobile.D2d.Windows.SpeechBoxControls
         /// </summary>
         public void OpenRichTextWindow()
         {
-            speechtextbox.Focus();
-            Keyboard.Focus(speechtextbox);
+            Focus();
         }
 
         /// <summary>
