@@ -55,5 +55,17 @@ namespace GalraNo.Mobile.D2d.Tests
             Assert.Equal("rolled " + marker, File.ReadAllText(uploaded));
             Assert.False(kept(), "the uploaded file is still kept on the desktop");
         }
+
+        [Fact]
+        public void An_uploaded_log_file_is_let_go_so_that_it_can_be_deleted()
+        {
+            Bootstrapper.Init();
+            string file = Path.Combine(Path.GetTempPath(), "LogFile_" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(file, "uploaded");
+            Assert.True(DependencyInjector.Retrieve<ISeriLogger>().PostSeriLog(file));
+            // Windows refuses to delete a file that is still open; Mono refuses this exclusive open alike.
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+            File.Delete(file);
+        }
     }
 }

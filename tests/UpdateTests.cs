@@ -50,6 +50,10 @@ namespace GalraNo.Mobile.D2d.Tests
                 Assert.False(AutoUpdate.CheckUpdate());
                 Assert.Equal("1.0.1", AutoUpdate._NewVersion);
 
+                // Compared part by part: 0.9.10 is older than 1.0.0, though 910 is more than 100.
+                served = "0.9.10";
+                Assert.True(AutoUpdate.CheckUpdate());
+
                 AutoUpdate.DownloadMsi();
                 Assert.Equal(package, File.ReadAllBytes(LocationProperties.MsiDownloadFolderPath));
             });

@@ -22,9 +22,8 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Helper
             {
                 BuildVersionNumber = ConfigurationManager.AppSettings["BuildVersionNumber"];
                 versionNumber = "Version: "+ ConfigurationManager.AppSettings["BuildVersionNumber"] + ", Copyright © 2024";
-                // Never true, because the prefix makes the string non-empty. The assembly-version
-                // fallback never runs.
-                if (string.IsNullOrEmpty(versionNumber))
+                // Without the setting, the entry assembly's version is shown.
+                if (string.IsNullOrEmpty(BuildVersionNumber))
                 {
                     var buildNumber = Assembly.GetEntryAssembly().GetName().Version;
                     versionNumber = "Version: "+ Convert.ToString(buildNumber) + ", Copyright © 2024";

@@ -92,15 +92,18 @@ namespace GalraNo.Mobile.D2d.CommanEntity.SeriLog
             if (Directory.Exists(LocationProperties.LogFolderPath))
             {
                 // The level switch is shared by every logger built from the DependencyInjector
-                // configuration. Each write sets it to this call's level.
-                DependencyInjector.ls.MinimumLevel = Serilog.Events.LogEventLevel.Error;
-                logger.Error("Class Name: " + className + ", Method Name: " + methodName + ", Error Msg: " + ExceptionMessage + ", Error StackTrace: " + ExceptionStackTrace + ", Version: " + BuildVersion.BuildVersionNumber + " ");
+                // configuration. Each write sets it to this call's level, holding it until written.
+                lock (DependencyInjector.ls)
+                {
+                    DependencyInjector.ls.MinimumLevel = Serilog.Events.LogEventLevel.Error;
+                    logger.Error("Class Name: " + className + ", Method Name: " + methodName + ", Error Msg: " + ExceptionMessage + ", Error StackTrace: " + ExceptionStackTrace + ", Version: " + BuildVersion.BuildVersionNumber + " ");
+                }
+                flag = true;
 
                 //Custom Error count handling 
                 int? count = Convert.ToInt32(Environment.GetEnvironmentVariable("ExceptionCount", EnvironmentVariableTarget.User));
                 Environment.SetEnvironmentVariable("ExceptionCount", count != null ? (count + 1).ToString() : "0", EnvironmentVariableTarget.User);
             }
-            // Always false. Callers cannot use the result to tell whether the entry was written.
             return flag;
         }
 
@@ -109,8 +112,12 @@ namespace GalraNo.Mobile.D2d.CommanEntity.SeriLog
             bool flag = false;
             if (Directory.Exists(LocationProperties.LogFolderPath))
             {
-                DependencyInjector.ls.MinimumLevel = Serilog.Events.LogEventLevel.Information;
-                logger.Information("Class Name: " + className + ", Method Name: " + methodName + ", Info Msg: " + InformationMessage + ", Version: " + BuildVersion.BuildVersionNumber + " ");
+                lock (DependencyInjector.ls)
+                {
+                    DependencyInjector.ls.MinimumLevel = Serilog.Events.LogEventLevel.Information;
+                    logger.Information("Class Name: " + className + ", Method Name: " + methodName + ", Info Msg: " + InformationMessage + ", Version: " + BuildVersion.BuildVersionNumber + " ");
+                }
+                flag = true;
             }
             return flag;
         }
@@ -211,7 +218,8 @@ namespace GalraNo.Mobile.D2d.CommanEntity.SeriLog
                 HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, absoluteURI);
                 request.Headers.Add("ContentType", "text/plain");
 
-                MultipartFormDataContent multiContent = new MultipartFormDataContent
+                // Disposing the content closes the file stream, so the caller can delete the file.
+                using MultipartFormDataContent multiContent = new MultipartFormDataContent
                 {
                     CreateValueContent("desktopID", Dns.GetHostName()+ "_" + System.Security.Principal.WindowsIdentity.GetCurrent().Name.Replace(@"\", "")),
                     CreateValueContent("NGMUserID", Convert.ToString(CursorEvents.NGMUserID)),
@@ -221,7 +229,7 @@ namespace GalraNo.Mobile.D2d.CommanEntity.SeriLog
 
                 // Blocks on the async calls, so the FileSystemWatcher callback thread waits until
                 // the upload finishes.
-                var uploadResult = _httpClient.PostAsync(absoluteURI, multiContent).Result;
+                using var uploadResult = _httpClient.PostAsync(absoluteURI, multiContent).Result;
                 result = uploadResult.Content.ReadAsStringAsync().Result;
                 if (uploadResult.StatusCode == System.Net.HttpStatusCode.OK)
                 {
@@ -243,8 +251,8 @@ namespace GalraNo.Mobile.D2d.CommanEntity.SeriLog
 
         private StreamContent CreateFileContent(FileInfo fileInfo)
         {
-            // The opened file stream is not disposed here. It stays open while the content object
-            // holds it.
+            // The opened file stream is not disposed here. It stays open until the content object
+            // that holds it is disposed.
             var fileContent = new StreamContent(File.OpenRead(fileInfo.FullName))
             {
                 Headers =

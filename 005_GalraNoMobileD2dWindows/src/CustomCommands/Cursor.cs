@@ -63,7 +63,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 // Replaces the current selection with an empty string, so any selected text is
                 // deleted before the cursor is moved.
-                SendMessage(textArea, EM_REPLACESEL, (IntPtr)1, Marshal.StringToHGlobalUni(string.Empty));
+                IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                SendMessage(textArea, EM_REPLACESEL, (IntPtr)1, emptyText);
+                Marshal.FreeHGlobal(emptyText);
 
                 IndexorDto indexer = InsertAfterIndexes(textToSelect, contentAfterCursorPosition);
 
@@ -157,7 +159,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref originalText, cursorPosition);
 
-                SendMessage(textArea, EM_REPLACESEL, (IntPtr)1, Marshal.StringToHGlobalUni(string.Empty));
+                IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                SendMessage(textArea, EM_REPLACESEL, (IntPtr)1, emptyText);
+                Marshal.FreeHGlobal(emptyText);
 
                 IndexorDto indexer = InsertBeforeIndexes(textToSelect, contentAfterCursorPosition);
 

@@ -53,7 +53,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 // Clears the current selection so the replaced field text is not kept selected
                 // while the next field is searched for.
-                SendMessage(textArea, EM_REPLACESEL, (IntPtr)1, Marshal.StringToHGlobalUni(string.Empty));
+                IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                SendMessage(textArea, EM_REPLACESEL, (IntPtr)1, emptyText);
+                Marshal.FreeHGlobal(emptyText);
 
                 IndexorDto indexer = NextFieldIndexes(originalText, contentAfterCursorPosition);
 
@@ -153,7 +155,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref originalText, cursorPosition);
 
-                SendMessage(textArea, EM_REPLACESEL, (IntPtr)1, Marshal.StringToHGlobalUni(string.Empty));
+                IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                SendMessage(textArea, EM_REPLACESEL, (IntPtr)1, emptyText);
+                Marshal.FreeHGlobal(emptyText);
 
                 IndexorDto indexer = PreviousFieldIndexes(originalText, contentAfterCursorPosition);
 

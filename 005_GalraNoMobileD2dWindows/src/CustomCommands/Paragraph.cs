@@ -56,7 +56,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
                 // EM_REPLACESEL (0xC2) with an empty string clears whatever is currently selected.
                 // wParam 1 lets that change be undone. The delete commands skip this step.
-                SendMessage(textArea, 0xC2, (IntPtr)1, Marshal.StringToHGlobalUni(string.Empty));
+                IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+                Marshal.FreeHGlobal(emptyText);
 
                 var indexors = CurrentParagraphIndexes(splitUsingCursor);
                 // The -1 pair is the signal from the index helper that no range could be computed.
@@ -184,7 +186,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 string[] splitUsingCursor = CustomCommandsHandler.GetCursorPosition(wholeText);
 
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
-                SendMessage(textArea, 0xC2, (IntPtr)1, Marshal.StringToHGlobalUni(string.Empty));
+                IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+                Marshal.FreeHGlobal(emptyText);
 
                 int newLineSize = 0;
                 IndexorDto ifn = NextParagraphIndexes(splitUsingCursor, "Select", ref newLineSize);
@@ -287,7 +291,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 return new IndexorDto { StartIndex = startIndex, EndIndex = endIndex };
             }
-            catch (IndexOutOfRangeException)
+            catch (ArgumentOutOfRangeException)
             {
                 return new IndexorDto { StartIndex = -1, EndIndex = -1 };
             }
@@ -308,7 +312,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 string[] splitUsingCursor = CustomCommandsHandler.GetCursorPosition(wholeText);
 
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
-                SendMessage(textArea, 0xC2, (IntPtr)1, Marshal.StringToHGlobalUni(string.Empty));
+                IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+                Marshal.FreeHGlobal(emptyText);
 
                 var indexors = PreviousParagraphIndexes(splitUsingCursor);
 
@@ -394,7 +400,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 return new IndexorDto { StartIndex = startIndex, EndIndex = endIndex };
             }
-            catch (IndexOutOfRangeException)
+            catch (ArgumentOutOfRangeException)
             {
                 return new IndexorDto { StartIndex = -1, EndIndex = -1 };
             }
@@ -417,7 +423,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
             string[] splitUsingCursor = CustomCommandsHandler.GetCursorPosition(wholeText);
 
             CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
-            SendMessage(textArea, 0xC2, (IntPtr)1, Marshal.StringToHGlobalUni(string.Empty));
+            IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+            SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+            Marshal.FreeHGlobal(emptyText);
 
             var indexors = CurrentParagraphIndexes(splitUsingCursor);
 
@@ -437,7 +445,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 string[] splitUsingCursor = CustomCommandsHandler.GetCursorPosition(wholeText);
 
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
-                SendMessage(textArea, 0xC2, (IntPtr)1, Marshal.StringToHGlobalUni(string.Empty));
+                IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+                Marshal.FreeHGlobal(emptyText);
 
                 var indexors = CurrentParagraphIndexes(splitUsingCursor);
 

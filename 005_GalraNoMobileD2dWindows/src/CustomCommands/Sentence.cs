@@ -172,6 +172,8 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                     // skipped.
                     var prevIndex = splitByFirstcharacters.LastIndexOf(" ");
                     var nextFirstIndex = splitByLastcharacters.IndexOf(" ");
+                    // With no space after the caret, the split word runs to the end of the text.
+                    if (nextFirstIndex == -1) nextFirstIndex = splitByLastcharacters.Length;
                     // A space right after the caret means it sits between words, so there is no
                     // split word to test.
                     if (nextFirstIndex != 0)
@@ -197,7 +199,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 {
                     if (nextsentences.Count > 0)
                     {
-                        bool condition = nextsentences.Count == 1;
+                        bool condition = nextsentences.Count == 2;
 
                         indexorDto = new IndexorDto
                         {
@@ -312,6 +314,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                     var prevIndex = splitByFirstcharacters.LastIndexOf(" ");
                     var nextFirstIndex = splitByLastcharacters.IndexOf(" ");
+                    if (nextFirstIndex == -1) nextFirstIndex = splitByLastcharacters.Length;
                     if (nextFirstIndex != 0)
                     {
                         var currFirstword = splitByFirstcharacters.Substring(prevIndex + 1);
@@ -330,8 +333,8 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                     }
 
                     // result is 0 or 1 and indexes past the abbreviation's own period. A single
-                    // match with result 1 throws and yields -1.
-                    indexer.EndIndex = splitByFirstcharacters.Length + sentences[result].Index + 1;
+                    // match with result 1 is that period, so the sentence runs to the end of the text.
+                    indexer.EndIndex = sentences.Count > result ? splitByFirstcharacters.Length + sentences[result].Index + 1 : text.Length;
                 }
                 else
                 {

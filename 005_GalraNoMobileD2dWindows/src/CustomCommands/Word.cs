@@ -65,7 +65,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
             CustomCommandsHandler.RemovePlaceHolder(textArea, ref notePadText, splitUsingCursor.First().Length);
             // Replaces the current selection with nothing so the text is left as it was before the
             // placeholder went in.
-            SendMessage(textArea, ReplaceSelectionMessage, new IntPtr(1), Marshal.StringToHGlobalUni(string.Empty));
+            IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+            SendMessage(textArea, ReplaceSelectionMessage, new IntPtr(1), emptyText);
+            Marshal.FreeHGlobal(emptyText);
             // Indexes are counted in the text without the placeholder, so they are the offsets
             // EM_SETSEL expects.
             IndexorDto indexes = WordIndexes(textToSelect, splitUsingCursor);
@@ -160,7 +162,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 string splitStartingAtCursor = getNotPadCursorPositionText.Last();
                 // Removes the placeholder the same way SelectWord does, before a new selection is
                 // set.
-                SendMessage(textArea, ReplaceSelectionMessage, new IntPtr(1), Marshal.StringToHGlobalUni(string.Empty));
+                IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                SendMessage(textArea, ReplaceSelectionMessage, new IntPtr(1), emptyText);
+                Marshal.FreeHGlobal(emptyText);
                 //If there are more occurences of search word in the same line select that occurrence
                 if (splitStartingAtCursor.IndexOf(CustomCommandWinDllRef.WordtoSearch, StringComparison.OrdinalIgnoreCase) != -1)
                 {
@@ -204,7 +208,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 if (startIndex != -1)
                 {
                     int endIndex = startIndex + CustomCommandWinDllRef.WordtoSearch.Length;
-                    SendMessage(textArea, ReplaceSelectionMessage, new IntPtr(1), Marshal.StringToHGlobalUni(string.Empty));
+                    IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                    SendMessage(textArea, ReplaceSelectionMessage, new IntPtr(1), emptyText);
+                    Marshal.FreeHGlobal(emptyText);
                     CustomCommandWinDllRef.SendMessage(textArea, SetSelectionMessage, (IntPtr)startIndex, (IntPtr)endIndex);
                 }
                 else
@@ -212,7 +218,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                     // No earlier match, so the search wraps to the last match in the whole text.
                     int startIndexOne = notePadText.LastIndexOf(CustomCommandWinDllRef.WordtoSearch, StringComparison.OrdinalIgnoreCase);
                     int endIndex = startIndexOne + CustomCommandWinDllRef.WordtoSearch.Length;
-                    SendMessage(textArea, ReplaceSelectionMessage, new IntPtr(1), Marshal.StringToHGlobalUni(string.Empty));
+                    IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
+                    SendMessage(textArea, ReplaceSelectionMessage, new IntPtr(1), emptyText);
+                    Marshal.FreeHGlobal(emptyText);
                     CustomCommandWinDllRef.SendMessage(textArea, SetSelectionMessage, (IntPtr)startIndexOne, (IntPtr)endIndex);
                 }
                 CustomCommandsHandler.HighLightSelectedArea(textArea);

@@ -24,18 +24,18 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
 
         public static DialogResult ShowDialog(IWin32Window c)
         {
-            return Ask(new CloseConfirmationScreen());
+            return Ask(new CloseConfirmationScreen(), c);
         }
 
         /// <summary>
-        /// Shows the dialog on top, as CloseSpeechboxScreen does, and disposes it once answered.
+        /// Shows the dialog on top of its owner, as CloseSpeechboxScreen does, and disposes it once answered.
         /// </summary>
-        protected static DialogResult Ask(CloseConfirmationScreen dialog)
+        protected static DialogResult Ask(CloseConfirmationScreen dialog, IWin32Window owner)
         {
             using (dialog)
             {
                 dialog.TopMost = true;
-                return dialog.ShowDialog();
+                return ((Form)dialog).ShowDialog(owner);
             }
         }
 

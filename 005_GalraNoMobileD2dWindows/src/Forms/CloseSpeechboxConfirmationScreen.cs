@@ -14,7 +14,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
 
         public static new DialogResult ShowDialog(IWin32Window c)
         {
-            return Ask(new CloseSpeechboxConfirmationScreen());
+            return Ask(new CloseSpeechboxConfirmationScreen(), c);
         }
     }
 }

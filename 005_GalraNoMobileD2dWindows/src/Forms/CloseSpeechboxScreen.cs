@@ -39,7 +39,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 // TopMost is set before ShowDialog, which blocks until the dialog closes; the
                 // using block disposes the form only after the result is read.
                 _CloseSpeechboxScreen.TopMost = true;
-                var tr = _CloseSpeechboxScreen.ShowDialog();
+                var tr = ((Form)_CloseSpeechboxScreen).ShowDialog(c);
                 return tr;
             }
         }

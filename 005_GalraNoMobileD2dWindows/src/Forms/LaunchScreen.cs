@@ -45,6 +45,10 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// out.
         /// </summary>
         private bool ShowLaunchscreenFlag;
+        /// <summary>
+        /// Set while a key request is under way, so that a slow answer is not asked for again.
+        /// </summary>
+        private bool isKeyRequestPending;
         private Rectangle originalFormSize;
         public LaunchScreen(IOtpService iotpService, ISecretKeyService isecretKeyService, IWebSocketClient iwebSocketClient, ISeriLogger logger, ISpeechBoxCommandHandler speechBoxCommandHandler)
         {
@@ -528,13 +532,15 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 }
             }
             // Key polling starts on the third counting tick (StartPoling above 2) and then repeats
-            // once a second while seconds remain and neither flag shows a secure connection.
-            // StartPoling is only ever incremented, so later countdowns in the same window poll
-            // from their first tick.
-            if (StartPoling > 2 && TotalSeconds > 0 && !GetActiveProcess._isSecureKeyFound && !ApplicationConfig.IsSecureConnectionEstablished)
+            // once a second while seconds remain, no request is under way and neither flag shows a
+            // secure connection. StartPoling is only ever incremented, so later countdowns in the
+            // same window poll from their first tick.
+            if (StartPoling > 2 && TotalSeconds > 0 && !isKeyRequestPending && !GetActiveProcess._isSecureKeyFound && !ApplicationConfig.IsSecureConnectionEstablished)
             {
                 logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "SecureDesktopConnectionKey()");
+                isKeyRequestPending = true;
                 await SecureDesktopConnectionKey();
+                isKeyRequestPending = false;
             }
         }
         /// <summary>

@@ -424,11 +424,10 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         {
             get
             {
-                // ClassStyle is assigned, not OR-ed in, so CS_DROPSHADOW is the only class style
-                // this window gets.
+                // CS_DROPSHADOW is added to the class styles that the base form sets.
                 const int CS_DROPSHADOW = 0x00020000;
                 CreateParams cp = base.CreateParams;
-                cp.ClassStyle = CS_DROPSHADOW;
+                cp.ClassStyle |= CS_DROPSHADOW;
                 return cp;
             }
         }
@@ -531,10 +530,16 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                     // If the user has pressed No, that need to continue the Speech box screen 
                     logger.WriteInformationLog(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "SpeechBox > Confirmation popup > No");
                     _isclosespeechbox = false;
-                    // Restores the opacity the user chose, read from the saved default.
+                    // Restores the opacity the user chose, read from the saved default, and the
+                    // topmost state that RemoveTopMostWindowProperty took away.
                     Opacity = MessageContent.defaultopacity;
+                    isRemovedTopProeperty = false;
                     OpenTargetWindow();
                 }
+            }
+            else
+            {
+                mainForm.Dispose();
             }
         }
 
@@ -760,6 +765,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             {
                 // Add event handler. 
                 myTimer.Interval = MessageContent.BtnCopiedTimeInterval;
+                myTimer.Tick -= new EventHandler(myTimer_Tick);
                 myTimer.Tick += new EventHandler(myTimer_Tick);
 
                 // Setting the Focus to the end of words/line
@@ -788,7 +794,10 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 // milliseconds. The tick handler restores the button.
                 myTimer.Start();
             }
-            CopyText_Button.Enabled = true;
+            else
+            {
+                CopyText_Button.Enabled = true;
+            }
             pbCopyTextIcon.SizeMode = PictureBoxSizeMode.Zoom;
         }
 
@@ -857,8 +866,14 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 // The text panel's rounded region is cut 44 pixels narrower and 104 pixels shorter
                 // than the new body panel size, and is recomputed on every resize.
                 MainBodyPanel.Size = new Size(newX, newY);
-                textboxpanel.Region = Region.FromHrgn(ComApi.CreateRoundRectRgn(0, 0,
-          newX - 44, (newY - 104), 10, 10));
+                // Region.FromHrgn copies the native region, so both it and the replaced Region are
+                // released here.
+                IntPtr roundRegion = ComApi.CreateRoundRectRgn(0, 0,
+          newX - 44, (newY - 104), 10, 10);
+                Region oldRegion = textboxpanel.Region;
+                textboxpanel.Region = Region.FromHrgn(roundRegion);
+                oldRegion?.Dispose();
+                ComApi.DeleteObject(roundRegion);
             }
 
         }

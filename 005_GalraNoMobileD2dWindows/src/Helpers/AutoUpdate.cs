@@ -22,7 +22,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             {
                 _NewVersion = client.DownloadString(ServiceUrls.S3BucketMsiInstallerVersionFile).Trim();
             }
-            return Convert.ToInt32(_CurrentVersion.Replace(".", "")) >= Convert.ToInt32(_NewVersion.Replace(".", ""));
+            return new Version(_CurrentVersion) >= new Version(_NewVersion);
         }
 
         private static void ProcessDictionaryFile()
@@ -62,7 +62,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                 StartInfo =
                 {
                     FileName = "msiexec.exe ",
-                    Arguments = $"/X \"{_MsiProjectGUID}\"/passive"
+                    Arguments = $"/X \"{_MsiProjectGUID}\" /passive"
                 }
             };
             newProcess.Start();
@@ -73,8 +73,10 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
 
         public static void DownloadMsi()
         {
-            WebClient webClient = new WebClient();
-            webClient.DownloadFile(ServiceUrls.S3BucketMsiInstallerFile, LocationProperties.MsiDownloadFolderPath);
+            using (WebClient webClient = new WebClient())
+            {
+                webClient.DownloadFile(ServiceUrls.S3BucketMsiInstallerFile, LocationProperties.MsiDownloadFolderPath);
+            }
         }
 
         public static bool IsAdministrator()

@@ -1015,8 +1015,8 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                     }
                     else
                     {
-                        // It tries the previous match first and falls back to the next match. The
-                        // flag it checks is only set inside a later queued action.
+                        // It tries the previous match first and falls back to the next match when
+                        // no previous match was selected.
                         if (SelectPreviousWord(wpfControl, richtextBox))
                         {
 
@@ -1056,7 +1056,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                         }
                         else
                         {
-                            if (richtextBox.speechtextbox.Selection.Text != null)
+                            if (!string.IsNullOrEmpty(richtextBox.speechtextbox.Selection.Text))
                             {
                                 // Two Right presses move the caret past the current match so the
                                 // search moves on to the next one.
@@ -1161,7 +1161,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                 }
                 _wordtoSearch = _wordtoSearch.ToLower();
                 bool selectPreviousFieldresponse = false;
-                wpfControl.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, new Action(delegate
+                wpfControl.Dispatcher.Invoke(DispatcherPriority.DataBind, new Action(delegate
                 {
                     try
                     {
@@ -1172,7 +1172,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                         }
                         else
                         {
-                            if (richtextBox.speechtextbox.Selection.Text != null)
+                            if (!string.IsNullOrEmpty(richtextBox.speechtextbox.Selection.Text))
                             {
                                 // Pressing Left collapses to the selection start so the current
                                 // match counts as being after the caret.
@@ -1228,7 +1228,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                                                 continue;
                                             }
                                             startPointToSelect = firstsentenceLength - _wordtoSearch.Length;
-                                            wpfControl.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, new Action(delegate
+                                            wpfControl.Dispatcher.Invoke(DispatcherPriority.DataBind, new Action(delegate
                                             {
                                                 var startPointer = richtextBox.speechtextbox.Document.ContentStart.GetPositionAtOffset(startPointToSelect + 2, LogicalDirection.Forward);
                                                 var endPointer = richtextBox.speechtextbox.Document.ContentStart.GetPositionAtOffset(firstsentenceLength + 2, LogicalDirection.Forward);
@@ -1294,7 +1294,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                 {
                     try
                     {
-                        if (richtextBox.speechtextbox.Selection.Text != null)
+                        if (!string.IsNullOrEmpty(richtextBox.speechtextbox.Selection.Text))
                         {
                             System.Windows.Forms.SendKeys.SendWait("{RIGHT}");
                             System.Windows.Forms.SendKeys.SendWait("{RIGHT}");
@@ -1385,7 +1385,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                 {
                     try
                     {
-                        if (richtextBox.speechtextbox.Selection.Text != null)
+                        if (!string.IsNullOrEmpty(richtextBox.speechtextbox.Selection.Text))
                         {
                             System.Windows.Forms.SendKeys.SendWait("{RIGHT}");
                             System.Windows.Forms.SendKeys.SendWait("{RIGHT}");
@@ -1574,6 +1574,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                     // the first punctuation match after the caret belongs to it and is skipped.
                     int spaceIndexInfirstPart = pl_FirstPart.LastIndexOf(" ");
                     int spaceIndexInecondPart = pl_SecondPart.IndexOf(" ");
+                    if (spaceIndexInecondPart == -1) spaceIndexInecondPart = pl_SecondPart.Length;
                     if (spaceIndexInecondPart != 0)
                     {
                         string matchWordFirstPart = pl_FirstPart.Substring(spaceIndexInfirstPart + 1);
@@ -1731,6 +1732,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                 {
                     int spaceIndexInfirstPart = pl_FirstPart.LastIndexOf(" ");
                     int spaceIndexInecondPart = pl_SecondPart.IndexOf(" ");
+                    if (spaceIndexInecondPart == -1) spaceIndexInecondPart = pl_SecondPart.Length;
                     if (spaceIndexInecondPart != 0)
                     {
                         string matchWordFirstPart = pl_FirstPart.Substring(spaceIndexInfirstPart + 1);
@@ -1750,10 +1752,10 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                 {
                     if (matches.Count > 0)
                     {
-                        bool isResult = matches.Count == 1;
+                        bool isResult = matches.Count == 2;
                         // Because an abbreviation consumed the first match, the next sentence
-                        // starts after the second match and ends after the third. With only one
-                        // match it runs to the end of the text.
+                        // starts after the second match and ends after the third. With only two
+                        // matches it runs to the end of the text.
                         sentencePointers = new IndexorDto()
                         {
                             StartIndex = pl_FirstPart.Length + matches[1].Index + 1,

@@ -95,7 +95,8 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                         awsStreamDto.type.ToLower() == StreamType.disconnected.ToString() || awsStreamDto.type.ToLower() == StreamType.dictation.ToString() ||
                         commandValue != (int)NavigationShortKey.OpenSpeechBox))
                     {
-                        ManageStreamEvents(awsStreamDto, type);
+                        // The gap timer flushes the same buffer and sequence number from a pool thread.
+                        lock (myDict) ManageStreamEvents(awsStreamDto, type);
                     }
                     else
                     {
@@ -151,7 +152,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                         {
                             // The first chunk typed into a newly focused editor has its leading
                             // whitespace trimmed and its first letter capitalised.
-                            if ((activeProcessName != previousActiveProcessName) && !string.IsNullOrEmpty(text))
+                            if ((activeProcessName != previousActiveProcessName) && !string.IsNullOrWhiteSpace(text))
                             {
                                 text = streamTextDataMassaging(text);
                                 previousActiveProcessName = activeProcessName;
@@ -187,8 +188,10 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
 
                 case StreamType.connected:
                     // On connect and disconnect the next expected sequence resets to 1, so
-                    // numbering starts again with each session.
+                    // numbering starts again with each session; a new session drops what the
+                    // last one left buffered, whose numbers the new chunks reuse.
                     MessageContent.LastStreamSequenceNumber = 1;
+                    myDict.Clear();
                     GetActiveProcess.NgmUser = streamText.data;
                     CursorEvents.pairedMobileID = streamText.mobileID;
 
@@ -279,6 +282,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
             var periodTimeSpan = TimeSpan.FromSeconds(1);
             Seqtimer = new System.Threading.Timer((e) =>
             {
+                lock (myDict)
                 if (++TimeOutimeMint > 1)
                 {
                     TimeOutimeMint = 0;
