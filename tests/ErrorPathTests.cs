@@ -1,10 +1,12 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using GalraNo.Mobile.D2d.ApiClient.OtpProvider;
 using GalraNo.Mobile.D2d.ApiClient.SecretKeyProvider;
+using GalraNo.Mobile.D2d.CommanEntity.Constant;
 using GalraNo.Mobile.D2d.CommanEntity.Helper;
 using GalraNo.Mobile.D2d.CommanEntity.SeriLog;
 using GalraNo.Mobile.D2d.Dto;
@@ -30,6 +32,7 @@ namespace GalraNo.Mobile.D2d.Tests
 
         private static ISeriLogger Logger()
         {
+            Directory.CreateDirectory(LocationProperties.LogFolderPath);
             Bootstrapper.Init();
             return DependencyInjector.Retrieve<ISeriLogger>();
         }

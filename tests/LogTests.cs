@@ -18,6 +18,9 @@ namespace GalraNo.Mobile.D2d.Tests
         public LogTests(StandInServer standIn)
         {
             this.standIn = standIn;
+            // Program.Main creates the log folder before the logger is resolved.
+            Directory.CreateDirectory(LocationProperties.LogFolderPath);
+            Bootstrapper.Init();
         }
 
         private static string ReadShared(string path)
@@ -31,8 +34,6 @@ namespace GalraNo.Mobile.D2d.Tests
         [Fact]
         public void Logs_are_written_and_a_rolled_file_is_archived_at_start_and_uploaded()
         {
-            Directory.CreateDirectory(LocationProperties.LogFolderPath);
-            Bootstrapper.Init();
             ISeriLogger logger = DependencyInjector.Retrieve<ISeriLogger>();
             string marker = Guid.NewGuid().ToString("N");
 
@@ -59,7 +60,6 @@ namespace GalraNo.Mobile.D2d.Tests
         [Fact]
         public void An_uploaded_log_file_is_let_go_so_that_it_can_be_deleted()
         {
-            Bootstrapper.Init();
             string file = Path.Combine(Path.GetTempPath(), "LogFile_" + Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllText(file, "uploaded");
             Assert.True(DependencyInjector.Retrieve<ISeriLogger>().PostSeriLog(file));
