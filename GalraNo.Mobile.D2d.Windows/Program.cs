@@ -22,7 +22,7 @@ namespace GalraNo.Mobile.D2d.Windows
             {
                 if (!isFirstInstance)
                 {
-                    MessageBox.Show(MessageContent.OneInstanceWornning);
+                    MessageBox.Show(MessageContent.OneInstanceWarning);
                     return;
                 }
                 // The log watchers and the key file need their folders; the archive holds the log folder.

@@ -40,48 +40,48 @@ namespace GalraNo.Mobile.D2d.ApiClient.SecretKeyProvider
         }
 
         /// <summary>
-        /// Wraps SectretKayAPICall so callers always get a result object; failures set
+        /// Wraps SecretKeyAPICall so callers always get a result object; failures set
         /// isSecureConnection false and a message instead of propagating.
         /// </summary>
         public async Task<SecureConnectionKey> CallSecretkeyAPI()
         {
-            SecureConnectionKey responce = new SecureConnectionKey();
+            SecureConnectionKey response = new SecureConnectionKey();
             ActivationKeyEnryption encryptData = new ActivationKeyEnryption();
             try
             {
-                responce = await SectretKayAPICall();
+                response = await SecretKeyAPICall();
                 // A null apiData from a failed deserialization throws here and lands in the catch
                 // below, giving "secure connection failed".
-                if (!string.IsNullOrEmpty(responce.apiData.secretKey))
+                if (!string.IsNullOrEmpty(response.apiData.secretKey))
                 {
-                    responce.isSecureConnection = true;
-                    responce.secureConnectionMsg = "secure connection successful";
+                    response.isSecureConnection = true;
+                    response.secureConnectionMsg = "secure connection successful";
                     // Stored encrypted, so that the next start reconnects with it.
-                    encryptData.GeneratePDF(responce.apiData.secretKey);
+                    encryptData.SaveSecretKey(response.apiData.secretKey);
                 }
                 else
                 {
-                    responce.isSecureConnection = false;
+                    response.isSecureConnection = false;
                     // Only the empty-key path clears the shared settings; the catch path leaves
                     // whatever an earlier call stored.
                     ApplicationConfig.IsSecureConnectionEstablished = false;
                     ApplicationConfig.SecretKey = string.Empty;
-                    responce.secureConnectionMsg = responce.apiData.message;
+                    response.secureConnectionMsg = response.apiData.message;
                     // apiData is dropped after its message is copied, so callers read the server
                     // text only from secureConnectionMsg.
-                    responce.apiData = null;
+                    response.apiData = null;
                 }
             }
             catch (Exception ex)
             {
-                responce.isSecureConnection = false;
-                responce.secureConnectionMsg = "secure connection failed";
-                responce.apiData = null;
+                response.isSecureConnection = false;
+                response.secureConnectionMsg = "secure connection failed";
+                response.apiData = null;
                 var _message = string.Format("{0}  {1}", ex.Message, DateTime.Now);
                 logger.WriteInformationLog(MethodBase.GetCurrentMethod().Name, this.GetType().Name, _message);
             }
 
-            return responce;
+            return response;
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace GalraNo.Mobile.D2d.ApiClient.SecretKeyProvider
         /// message; HttpRequestException is rethrown, other exceptions are logged and an empty
         /// result is returned.
         /// </summary>
-        public async Task<SecureConnectionKey> SectretKayAPICall()
+        public async Task<SecureConnectionKey> SecretKeyAPICall()
         {
             SecureConnectionKey result = new SecureConnectionKey();
             string jsonResultString = string.Empty;
@@ -97,7 +97,7 @@ namespace GalraNo.Mobile.D2d.ApiClient.SecretKeyProvider
             ConnectionSecretKeyDto contentResult = new ConnectionSecretKeyDto();
             try
             {
-                apiUrl = ServiceUrls.D2DApiBaseURL + ServiceUrls.GetSecreyKeyAPIPath;
+                apiUrl = ServiceUrls.D2DApiBaseURL + ServiceUrls.GetSecretKeyAPIPath;
                 var _message = string.Format("{0}  {1}",apiUrl, DateTime.Now);
                 logger.WriteInformationLog(MethodBase.GetCurrentMethod().Name, this.GetType().Name, _message);
                 var response = await _httpClient.GetAsync(apiUrl);
@@ -150,7 +150,7 @@ namespace GalraNo.Mobile.D2d.ApiClient.SecretKeyProvider
             ConnectionSecretKeyDto contentResult = new ConnectionSecretKeyDto();
             try
             {
-                apiUrl = ServiceUrls.D2DApiBaseURL + ServiceUrls.GetSecreyKeyAPIPath;
+                apiUrl = ServiceUrls.D2DApiBaseURL + ServiceUrls.GetSecretKeyAPIPath;
                 HttpResponseMessage response = _httpClient.GetAsync(apiUrl).Result;
                 // Accepts any 2xx status, unlike the async path which requires exactly 200.
                 if (response.IsSuccessStatusCode)

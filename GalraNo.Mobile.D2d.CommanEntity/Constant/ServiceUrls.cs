@@ -34,7 +34,7 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Constant
                                                             + "&desktopName=" + DesktopHostName.Replace(".", "") + "_" + WinCurrentUserName
                                                             + "&desktopVersion=" + BuildVersion.BuildVersionNumber;
 
-        public static readonly string GetSecreyKeyAPIPath= "validate-desktop?"
+        public static readonly string GetSecretKeyAPIPath= "validate-desktop?"
                                                             + "desktopID=" + DesktopHostName + "_" + WinCurrentUserName 
                                                             + "&desktopVersion=" + BuildVersion.BuildVersionNumber;
         /// <summary>

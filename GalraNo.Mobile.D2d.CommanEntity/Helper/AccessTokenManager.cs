@@ -17,7 +17,7 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Helper
         /// <summary>
         /// An empty or null key gives an empty DTO with no hash.
         /// </summary>
-        public static AccessTokenDto GenerateAccessTocken(string secretKey)
+        public static AccessTokenDto GenerateAccessToken(string secretKey)
     {
         if (string.IsNullOrEmpty(secretKey))
         {

@@ -36,9 +36,9 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Helper
 
                     using (var msEncrypt = new MemoryStream())
                     {
-                        using (var csEncrypt = new CryptoStream((Stream)msEncrypt, encryptor, CryptoStreamMode.Write))
+                        using (var csEncrypt = new CryptoStream(msEncrypt, encryptor, CryptoStreamMode.Write))
 
-                        using (var swEncrypt = new StreamWriter((Stream)csEncrypt))
+                        using (var swEncrypt = new StreamWriter(csEncrypt))
                         {
                             swEncrypt.Write(plainText);
                         }
@@ -94,20 +94,20 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Helper
             return plaintext;
         }
 
-        public string ReadPdfText(string file)
+        public string ReadSecretKey(string file)
         {
-            // Reads the whole file, which GeneratePDF writes as a single line.
+            // Reads the whole file, which SaveSecretKey writes as a single line.
             return DecryptString_Aes(File.ReadAllText(file));
         }
 
-        public void GeneratePDF(string SecretKey)
+        public void SaveSecretKey(string SecretKey)
         {
-            string testfilePath = LocationProperties.SecretKeyFolderPath + _SecretKeyFileName;
+            string secretKeyFilePath = LocationProperties.SecretKeyFolderPath + _SecretKeyFileName;
             string securetext = EncryptString_Aes(SecretKey);
 
-            // Replaces any earlier key, so that the file holds the one line that ReadPdfText
+            // Replaces any earlier key, so that the file holds the one line that ReadSecretKey
             // decrypts. Fails if the folder is missing.
-            StreamWriter sw = new StreamWriter(new FileStream(testfilePath, FileMode.Create, FileAccess.Write));
+            StreamWriter sw = new StreamWriter(new FileStream(secretKeyFilePath, FileMode.Create, FileAccess.Write));
             sw.WriteLine(securetext);
             sw.Close();
         }

@@ -12,7 +12,7 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Helper
     public static class DependencyInjector
     {
         private static readonly UnityContainer UnityContainer = new UnityContainer();
-        public static Serilog.Core.LoggingLevelSwitch ls = new LoggingLevelSwitch(initialMinimumLevel: LogEventLevel.Information);
+        public static Serilog.Core.LoggingLevelSwitch levelSwitch = new LoggingLevelSwitch(initialMinimumLevel: LogEventLevel.Information);
         /// <summary>
         /// This must stay equal to LocationProperties.LogFolderPath, because the watchers and the
         /// archiving code look there.
@@ -22,7 +22,7 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Helper
         /// Files roll at 25,600 bytes. Each roll creates a new file, and the log-folder watcher
         /// archives the earlier ones.
         /// </summary>
-        public static Logger logger = new LoggerConfiguration().MinimumLevel.ControlledBy(ls).WriteTo.File(LogFolderPath+ "\\LogFile"+ WindowsIdentity.GetCurrent().Name.Replace(@"\", "") + ".txt", LogEventLevel.Verbose,
+        public static Logger logger = new LoggerConfiguration().MinimumLevel.ControlledBy(levelSwitch).WriteTo.File(LogFolderPath+ "\\LogFile"+ WindowsIdentity.GetCurrent().Name.Replace(@"\", "") + ".txt", LogEventLevel.Verbose,
                                         outputTemplate: "{Timestamp:yyyy-MM-dd HH:mm:ss.fff zzz} [{Level:u3}] {Message:lj}{NewLine}{Exception}",
                                         fileSizeLimitBytes: 25600, rollOnFileSizeLimit: true).CreateLogger();
         
@@ -39,7 +39,7 @@ namespace GalraNo.Mobile.D2d.CommanEntity.Helper
             }, new Unity.Lifetime.ContainerControlledTransientManager());
             // Fatal + 1 is above every level, so nothing is logged until WriteErrorLog or
             // WriteInformationLog resets the switch.
-            ls.MinimumLevel = Serilog.Events.LogEventLevel.Fatal + 1;
+            levelSwitch.MinimumLevel = Serilog.Events.LogEventLevel.Fatal + 1;
         }
 
         public static void RegisterSingleton<I, T>() where T : I

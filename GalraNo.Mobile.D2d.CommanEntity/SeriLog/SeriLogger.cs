@@ -33,9 +33,9 @@ namespace GalraNo.Mobile.D2d.CommanEntity.SeriLog
 
             // The archive folder is the parent of the log folder, so this watcher also sees the
             // Log directory itself if it is created.
-            FileSystemWatcher watcher1 = new FileSystemWatcher(LocationProperties.DestinationFile);
-            watcher1.Created += OnAcriveFileCreated;
-            watcher1.EnableRaisingEvents = true;
+            FileSystemWatcher archiveWatcher = new FileSystemWatcher(LocationProperties.DestinationFile);
+            archiveWatcher.Created += OnArchiveFileCreated;
+            archiveWatcher.EnableRaisingEvents = true;
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace GalraNo.Mobile.D2d.CommanEntity.SeriLog
         /// Any new file in the archive folder triggers an upload of every file there, not only the
         /// new one.
         /// </summary>
-        private void OnAcriveFileCreated(object sender, FileSystemEventArgs e)
+        private void OnArchiveFileCreated(object sender, FileSystemEventArgs e)
         {
             try
             {
@@ -93,9 +93,9 @@ namespace GalraNo.Mobile.D2d.CommanEntity.SeriLog
             {
                 // The level switch is shared by every logger built from the DependencyInjector
                 // configuration. Each write sets it to this call's level, holding it until written.
-                lock (DependencyInjector.ls)
+                lock (DependencyInjector.levelSwitch)
                 {
-                    DependencyInjector.ls.MinimumLevel = Serilog.Events.LogEventLevel.Error;
+                    DependencyInjector.levelSwitch.MinimumLevel = Serilog.Events.LogEventLevel.Error;
                     logger.Error("Class Name: " + className + ", Method Name: " + methodName + ", Error Msg: " + ExceptionMessage + ", Error StackTrace: " + ExceptionStackTrace + ", Version: " + BuildVersion.BuildVersionNumber + " ");
                 }
                 flag = true;
@@ -112,9 +112,9 @@ namespace GalraNo.Mobile.D2d.CommanEntity.SeriLog
             bool flag = false;
             if (Directory.Exists(LocationProperties.LogFolderPath))
             {
-                lock (DependencyInjector.ls)
+                lock (DependencyInjector.levelSwitch)
                 {
-                    DependencyInjector.ls.MinimumLevel = Serilog.Events.LogEventLevel.Information;
+                    DependencyInjector.levelSwitch.MinimumLevel = Serilog.Events.LogEventLevel.Information;
                     logger.Information("Class Name: " + className + ", Method Name: " + methodName + ", Info Msg: " + InformationMessage + ", Version: " + BuildVersion.BuildVersionNumber + " ");
                 }
                 flag = true;

@@ -79,7 +79,7 @@ namespace GalraNo.Mobile.D2d.Windows.Constant
         /// <summary>
         /// Defines the value of Total Characters
         /// </summary>
-        public const string LblCharcaterCount = "Characters";
+        public const string LblCharacterCount = "Characters";
         /// <summary>
         /// Define the value of version update information message to rub app as adminstration
         /// </summary>
@@ -102,7 +102,7 @@ namespace GalraNo.Mobile.D2d.Windows.Constant
         /// <summary>
         /// Describes message when one instance of application already running
         /// </summary>
-        public const string OneInstanceWornning = "Another instance of this application is already running. Only one instance of this application can run at a time.";
+        public const string OneInstanceWarning = "Another instance of this application is already running. Only one instance of this application can run at a time.";
         /// <summary>
         /// Describes message when process is not microsoft or any weebrowser
         /// </summary>
@@ -111,7 +111,7 @@ namespace GalraNo.Mobile.D2d.Windows.Constant
         /// <summary>
         /// Defines the value of Timmer Total TimeIn Sec
         /// </summary>
-        public const int TitmerTotalTimeInSec = 120;
+        public const int TimerTotalTimeInSec = 120;
         /// <summary>
         /// Defines the value of Start Polling Sec
         /// </summary>
@@ -119,7 +119,7 @@ namespace GalraNo.Mobile.D2d.Windows.Constant
         /// <summary>
         /// Defines the value of Time About Laps Sec
         /// </summary>
-        public const int TimeAboutToLapsSec = 5;
+        public const int TimeAboutToLapseSec = 5;
         /// <summary>
         /// Defines the value of Otp Max Length
         /// </summary>
@@ -127,7 +127,7 @@ namespace GalraNo.Mobile.D2d.Windows.Constant
         /// <summary>
         /// Defines the value of Order MissMatch MissMatch Sec
         /// </summary>
-        public const int OrderMissMatchSeqTimeSec = 1;
+        public const int OrderMismatchSeqTimeSec = 1;
 
         /// <summary>
         /// Font size range and step for resizing. From the default of 16 in steps of 2, there are
@@ -145,7 +145,7 @@ namespace GalraNo.Mobile.D2d.Windows.Constant
         /// <summary>
         /// Same value as 96 divided by 72, the pixels per point at 96 DPI.
         /// </summary>
-        public static double PixelToPointconversion = 1.3333333333333333;
+        public static double PixelToPointConversion = 1.3333333333333333;
 
         public static string DefaultFont = "Microsoft Sans Serif";
         
@@ -228,7 +228,7 @@ namespace GalraNo.Mobile.D2d.Windows.Constant
         /// <summary>
         /// Placeholder marking the cursor, which GetCursorPosition splits on.
         /// </summary>
-        public const string CursorSpliter = "``";
+        public const string CursorSplitter = "``";
         /// <summary>
         /// Key codes in SendKeys syntax; ^ stands for Ctrl.
         /// </summary>

@@ -22,11 +22,11 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             // not update an open dialog.
             if (Helpers.GetActiveProcess._isNetworkLost)
             {
-                lblCloseSpeechbocMessage.Text = "Please close the Speech Box and try again.";
+                lblCloseSpeechboxMessage.Text = "Please close the Speech Box and try again.";
             }
             else
             {
-                lblCloseSpeechbocMessage.Text = "Please close the Speech Box and then try to exit D2D.";
+                lblCloseSpeechboxMessage.Text = "Please close the Speech Box and then try to exit D2D.";
             }
             // This is set before the form is shown, so it opens centred.
             StartPosition = FormStartPosition.CenterScreen;
@@ -50,7 +50,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
 
         private void btnOkay_Click(object sender, EventArgs e)
         {
-            SpeechBox.isRemovedTopProeperty = false;
+            SpeechBox.isRemovedTopProperty = false;
             SpeechBox._SpeechboxScreen.TopLevel = true;
             SpeechBox._SpeechboxScreen.OpenTargetWindow();
             Close();
@@ -96,7 +96,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(CloseSpeechboxScreen));
-            lblCloseSpeechbocMessage = new Label();
+            lblCloseSpeechboxMessage = new Label();
             btnOkay = new Button();
             headerPanel = new Panel();
             BodyPanel = new Panel();
@@ -108,18 +108,18 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             ((ISupportInitialize)pictureBox1).BeginInit();
             SuspendLayout();
             // 
-            // lblCloseSpeechbocMessage
+            // lblCloseSpeechboxMessage
             // 
-            lblCloseSpeechbocMessage.AutoSize = true;
-            lblCloseSpeechbocMessage.Font = new Font("Arial", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            lblCloseSpeechbocMessage.ForeColor = Color.FromArgb(51, 51, 51);
-            lblCloseSpeechbocMessage.Location = new Point(198, 145);
-            lblCloseSpeechbocMessage.Margin = new Padding(4, 0, 4, 0);
-            lblCloseSpeechbocMessage.Name = "lblCloseSpeechbocMessage";
-            lblCloseSpeechbocMessage.Size = new Size(486, 23);
-            lblCloseSpeechbocMessage.TabIndex = 0;
-            lblCloseSpeechbocMessage.Text = "Please close the Speech Box and then try to exit D2D.";
-            lblCloseSpeechbocMessage.TextAlign = ContentAlignment.MiddleCenter;
+            lblCloseSpeechboxMessage.AutoSize = true;
+            lblCloseSpeechboxMessage.Font = new Font("Arial", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            lblCloseSpeechboxMessage.ForeColor = Color.FromArgb(51, 51, 51);
+            lblCloseSpeechboxMessage.Location = new Point(198, 145);
+            lblCloseSpeechboxMessage.Margin = new Padding(4, 0, 4, 0);
+            lblCloseSpeechboxMessage.Name = "lblCloseSpeechboxMessage";
+            lblCloseSpeechboxMessage.Size = new Size(486, 23);
+            lblCloseSpeechboxMessage.TabIndex = 0;
+            lblCloseSpeechboxMessage.Text = "Please close the Speech Box and then try to exit D2D.";
+            lblCloseSpeechboxMessage.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // btnOkay
             // 
@@ -203,7 +203,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             Controls.Add(pictureBox1);
             Controls.Add(headerPanel);
             Controls.Add(btnOkay);
-            Controls.Add(lblCloseSpeechbocMessage);
+            Controls.Add(lblCloseSpeechboxMessage);
             FormBorderStyle = FormBorderStyle.None;
             Icon = ((Icon)(resources.GetObject("$this.Icon")));
             Margin = new Padding(4, 5, 4, 5);
@@ -221,7 +221,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
 
         #endregion Windows Form Designer generated code
 
-        private System.Windows.Forms.Label lblCloseSpeechbocMessage;
+        private System.Windows.Forms.Label lblCloseSpeechboxMessage;
 
         private System.Windows.Forms.Button btnOkay;
         private Panel headerPanel;

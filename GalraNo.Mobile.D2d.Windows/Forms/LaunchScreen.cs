@@ -34,7 +34,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// <summary>
         /// Counts ticks that still had seconds left; timer_Tick uses it to delay key polling.
         /// </summary>
-        private int StartPoling = 0;
+        private int StartPolling = 0;
         /// <summary>
         /// Seconds left on the OTP countdown; reset to 120 for each new code and after a
         /// disconnect.
@@ -68,8 +68,8 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 _LaunchScreen = this;
                 StartPosition = FormStartPosition.Manual;
                 // Routes every close, including Alt+F4 and the taskbar, through the confirmation
-                // logic in FormClosingEventCancle_Closing.
-                Closing += FormClosingEventCancle_Closing;
+                // logic in FormClosingEventCancel_Closing.
+                Closing += FormClosingEventCancel_Closing;
                 // Places the form in the bottom-right corner of the primary working area, 37
                 // pixels in from the right edge. Example: a 1920 x 1040 working area and a 568 x
                 // 245 form give (1315, 795).
@@ -159,13 +159,13 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// <summary>
         /// Close application and check for close confirmation dialog screen
         /// </summary>
-        private void FormClosingEventCancle_Closing(object sender, CancelEventArgs e)
+        private void FormClosingEventCancel_Closing(object sender, CancelEventArgs e)
         {
             // While a speech box is open, closing is always cancelled. _isCloseApplication skips
             // the confirmation and exits directly.
             if (GetActiveProcess._isSetTargetWindowEnabled)
             {
-                SpeechBox.isRemovedTopProeperty = false;
+                SpeechBox.isRemovedTopProperty = false;
                 e.Cancel = true;
             }
             else if (GetActiveProcess._isCloseApplication)
@@ -215,8 +215,8 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 // disabled.
                 if (!string.IsNullOrEmpty(transaction.otp))
                 {
-                    HideLaunchScreenComponenet();
-                    ShowOTPScreenComponenet(transaction);
+                    HideLaunchScreenComponent();
+                    ShowOTPScreenComponent(transaction);
                     _LaunchScreen.TotalSeconds = 120;
                     _LaunchScreen.lblTime.Text = Convert.ToString(_LaunchScreen.TotalSeconds) + " seconds remaining";
                 }
@@ -289,7 +289,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _LaunchScreen.lblOTPWaitMsg.Show();
             _LaunchScreen.Controls.Add(_LaunchScreen.lblOTPWaitMsg);
         }
-        private static void _lblUsernameSize_Dissconnect()
+        private static void _lblUsernameSize_Disconnect()
         {
             _LaunchScreen.lblUserName.Size = new System.Drawing.Size(187, 20);
             _LaunchScreen.lblUserName.Location = new System.Drawing.Point(375, 101);
@@ -392,7 +392,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// <summary>
         /// Showing OTP screen and hiding launch screen component
         /// </summary>
-        private void ShowOTPScreenComponenet(OtpResultDto transaction)
+        private void ShowOTPScreenComponent(OtpResultDto transaction)
         {
             pbTimerImage.Image = Resources.timmericon;
             pbTimerImage.Location = new Point(205, 196);
@@ -432,7 +432,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _LaunchScreen.logger.WriteInformationLog("LaunchScreen", "ShowOTPSceenComponent", "OTP Screen Enabled");
         }
 
-        private void HideLaunchScreenComponenet()
+        private void HideLaunchScreenComponent()
         {
             _LaunchScreen.btnPair.Hide();
             _LaunchScreen.pictureBox2.Hide();
@@ -446,10 +446,10 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// <summary>
         /// Showing Launch screen component and hiding OTP screen component
         /// </summary>
-        public void showLaunchScreenComponenet()
+        public void showLaunchScreenComponent()
         {
-            HideOtpscreenComponenet();
-            _lblUsernameSize_Dissconnect();
+            HideOtpScreenComponent();
+            _lblUsernameSize_Disconnect();
             if (ApplicationConfig.IsSecureConnectionEstablished)
             {
                 // The user name is shown only after a successful reconnect, and it is narrower and
@@ -468,7 +468,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _LaunchScreen.btnPair.Enabled = true;
             _LaunchScreen.lblConnectedUser.Show();
         }
-        private static void ShowReconnectedComponenet()
+        private static void ShowReconnectedComponent()
         {
             _LaunchScreen.btnPair.Show();
             _LaunchScreen.pictureBox2.Show();
@@ -476,12 +476,12 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _LaunchScreen.lblUserName.Show();
             _LaunchScreen.pbSuccessImage.Show();
             _LaunchScreen.btnPair.Enabled = true;
-            HideOtpscreenComponenet();
+            HideOtpScreenComponent();
         }
         /// <summary>
         /// OTP screen Component hide
         /// </summary>
-        private static void HideOtpscreenComponenet()
+        private static void HideOtpScreenComponent()
         {
             _LaunchScreen.lblOTPWaitMsg.Hide();
             _LaunchScreen.lblTime.Hide();
@@ -504,7 +504,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             {
                 ShowLaunchscreenFlag = true;
                 TotalSeconds--;
-                StartPoling++;
+                StartPolling++;
                 lblTimeRemaining.Hide();
                 lblTime.Text = TotalSeconds.ToString() + " seconds remaining";
             }
@@ -519,10 +519,10 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 {
                     ShowLaunchscreenFlag = false;
                     // When _isReconnected is true the current screen is left as it is.
-                    // ShowOTPScreenComponenet clears it at the start of every countdown.
+                    // ShowOTPScreenComponent clears it at the start of every countdown.
                     if (!GetActiveProcess._isReconnected)
                     {
-                        showLaunchScreenComponenet();
+                        showLaunchScreenComponent();
                     }
                 }
                 else
@@ -531,11 +531,11 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                     timer.Start();
                 }
             }
-            // Key polling starts on the third counting tick (StartPoling above 2) and then repeats
+            // Key polling starts on the third counting tick (StartPolling above 2) and then repeats
             // once a second while seconds remain, no request is under way and neither flag shows a
-            // secure connection. StartPoling is only ever incremented, so later countdowns in the
+            // secure connection. StartPolling is only ever incremented, so later countdowns in the
             // same window poll from their first tick.
-            if (StartPoling > 2 && TotalSeconds > 0 && !isKeyRequestPending && !GetActiveProcess._isSecureKeyFound && !ApplicationConfig.IsSecureConnectionEstablished)
+            if (StartPolling > 2 && TotalSeconds > 0 && !isKeyRequestPending && !GetActiveProcess._isSecureKeyFound && !ApplicationConfig.IsSecureConnectionEstablished)
             {
                 logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "SecureDesktopConnectionKey()");
                 isKeyRequestPending = true;
@@ -607,7 +607,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _LaunchScreen.btnTryAgain.Hide();
             _LaunchScreen.errorHandleIcon.Hide();
             _LaunchScreen.errorHandleMessage.Hide();
-            _lblUsernameSize_Dissconnect();
+            _lblUsernameSize_Disconnect();
             _LaunchScreen.lblUserName.Hide();
             _LaunchScreen.lblConnectedUser.Location = new Point(180, 100);
             _LaunchScreen.pbSuccessImage.Hide();
@@ -643,7 +643,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             // Stopping the timer here ends any OTP countdown without its expiry handling when a
             // connection arrives while a code is shown.
             _LaunchScreen.timer.Stop();
-            ShowReconnectedComponenet();
+            ShowReconnectedComponent();
             Control.CheckForIllegalCrossThreadCalls = false;
             _LaunchScreen.lblConnectedUser.Text = string.Empty;
             _LaunchScreen.lblUserName.Text = string.Empty;
@@ -669,7 +669,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         }
         public static void UnablePairNewdeviceButton()
         {
-            _lblUsernameSize_Dissconnect();
+            _lblUsernameSize_Disconnect();
             _LaunchScreen.btnPair.Enabled = true;
             _LaunchScreen.btnPair.FlatAppearance.BorderColor = Color.White;
             _LaunchScreen.btnPair.ForeColor = FormColor.EnablePairNewDeviceButtonColor;
@@ -811,9 +811,9 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// <summary>
         /// This method open speech box from speech box command class while user says open speech box
         /// </summary>
-        public static void OpenSpeechBox(string trigerViaCommand)
+        public static void OpenSpeechBox(string triggerViaCommand)
         {
-            _LaunchScreen.logger.WriteInformationLog(_LaunchScreen.GetType().Name, MethodBase.GetCurrentMethod().Name, "Speech Box Open: " + trigerViaCommand);
+            _LaunchScreen.logger.WriteInformationLog(_LaunchScreen.GetType().Name, MethodBase.GetCurrentMethod().Name, "Speech Box Open: " + triggerViaCommand);
             // _isSetTargetWindowEnabled keeps a command from opening a second speech box. Invoke
             // runs the handler on the thread that owns the form. The handler uses neither sender
             // nor event arguments, so nulls are passed.

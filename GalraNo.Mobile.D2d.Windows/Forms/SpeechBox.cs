@@ -38,8 +38,8 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// instance and read by the static methods.
         /// </summary>
         private static IntPtr TargetWindowhandlept = IntPtr.Zero;
-        public static bool isRemovedTopProeperty { get; set; } = false;
-        private static int _totatchars;
+        public static bool isRemovedTopProperty { get; set; } = false;
+        private static int _totalChars;
         /// <summary>
         /// One-shot flag. When true, the next Closing event goes through without a confirmation and
         /// resets it to false.
@@ -77,14 +77,14 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 {
                     spellCheckRichTextBoxControl.FontFamily = new System.Windows.Media.FontFamily(MessageContent.DefaultFont);
                     // WPF FontSize is in device-independent units, so the stored size is scaled by
-                    // PixelToPointconversion before it is assigned.
-                    spellCheckRichTextBoxControl.FontSize = MessageContent.FontMinSize * MessageContent.PixelToPointconversion;
+                    // PixelToPointConversion before it is assigned.
+                    spellCheckRichTextBoxControl.FontSize = MessageContent.FontMinSize * MessageContent.PixelToPointConversion;
                     pbTextZoomOut.Image = Resources.Disabled_minus;
                 }
                 if (MessageContent.DefaultFontSize == MessageContent.FontMaxSize)
                 {
                     spellCheckRichTextBoxControl.FontFamily = new System.Windows.Media.FontFamily(MessageContent.DefaultFont);
-                    spellCheckRichTextBoxControl.FontSize = MessageContent.FontMaxSize * MessageContent.PixelToPointconversion;
+                    spellCheckRichTextBoxControl.FontSize = MessageContent.FontMaxSize * MessageContent.PixelToPointConversion;
                     pbTextZoomIn.Image = Resources.Disabled_plus;
                 }
 
@@ -104,16 +104,16 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             // again on resize, in ResizeControl.
             FontSizePanel.Region = Region.FromHrgn(ComApi.CreateRoundRectRgn(0, 0,
            FontSizePanel.Width, FontSizePanel.Height, 8, 8)); //Making Control to round
-            TransperncySliderPanel.Region = Region.FromHrgn(ComApi.CreateRoundRectRgn(0, 0,
-           TransperncySliderPanel.Width, TransperncySliderPanel.Height, 5, 5)); //Making Control to round
+            TransparencySliderPanel.Region = Region.FromHrgn(ComApi.CreateRoundRectRgn(0, 0,
+           TransparencySliderPanel.Width, TransparencySliderPanel.Height, 5, 5)); //Making Control to round
             pbTextZoomIn.Region = Region.FromHrgn(ComApi.CreateRoundRectRgn(0, 0,
            pbTextZoomIn.Width, pbTextZoomIn.Height, 8, 8)); //Making Control to round
             pbTextZoomOut.Region = Region.FromHrgn(ComApi.CreateRoundRectRgn(0, 0,
            pbTextZoomOut.Width, pbTextZoomOut.Height, 8, 8)); //Making Control to round
 
             // Routes every close, including the system close, through the confirmation logic in
-            // FormClosingEventCancle_Closing.
-            this.Closing += new CancelEventHandler(FormClosingEventCancle_Closing);
+            // FormClosingEventCancel_Closing.
+            this.Closing += new CancelEventHandler(FormClosingEventCancel_Closing);
 
             textboxpanel.Region = Region.FromHrgn(ComApi.CreateRoundRectRgn(0, 0,
           textboxpanel.Width, textboxpanel.Height, 10, 10)); //Making Control to round
@@ -132,7 +132,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             uint SWP_SHOWWINDOW = 0x0040;
             ComApi.SetWindowPos(TargetWindowhandlept, ComApi.HWND_NOTOPMOST, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_SHOWWINDOW);
             // While this is true, OpenTargetWindow and OpenTargetWindowError do nothing.
-            isRemovedTopProeperty = true;
+            isRemovedTopProperty = true;
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         {
             if (this.Handle != IntPtr.Zero)
             {
-                _SpeechboxScreen.lblCharcaterCount.Text = "0 Characters";
+                _SpeechboxScreen.lblCharacterCount.Text = "0 Characters";
 
                 // Remembered for the static z-order helpers, so they act on this box.
                 TargetWindowhandlept = this.Handle;
@@ -171,7 +171,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         public void OpenTargetWindow()
         {
             
-            if (isRemovedTopProeperty == false)
+            if (isRemovedTopProperty == false)
             {
                 ComApi.SetForegroundWindow(TargetWindowhandlept);
                 ComApi.SetWindowPos(TargetWindowhandlept, ComApi.HWND_TOPMOST, 0, 0, 0, 0, ComApi.TOPMOST_FLAGS);
@@ -192,7 +192,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         {
             // Static counterpart of OpenTargetWindow. It needs _SpeechboxScreen to have been set
             // by a constructor.
-            if (isRemovedTopProeperty == false)
+            if (isRemovedTopProperty == false)
             {
                 ComApi.SetForegroundWindow(TargetWindowhandlept);
                 ComApi.SetWindowPos(TargetWindowhandlept, ComApi.HWND_TOPMOST, 0, 0, 0, 0, ComApi.TOPMOST_FLAGS);
@@ -336,9 +336,9 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _speechBoxCommandHandler.CursorEndParagraph(_SpeechboxScreen.speechBoxWPFControl.Child, _SpeechboxScreen.spellCheckRichTextBoxControl);
         }
 
-        public void CursorBeginingOfParagraph()
+        public void CursorBeginningOfParagraph()
         {
-            _speechBoxCommandHandler.CursorBeginingOfParagraph(_SpeechboxScreen.speechBoxWPFControl.Child, _SpeechboxScreen.spellCheckRichTextBoxControl);
+            _speechBoxCommandHandler.CursorBeginningOfParagraph(_SpeechboxScreen.speechBoxWPFControl.Child, _SpeechboxScreen.spellCheckRichTextBoxControl);
         }
 
         public void SelectPreviousParagraph()
@@ -371,9 +371,9 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _speechBoxCommandHandler.DeleteCurrentSentence(_SpeechboxScreen.speechBoxWPFControl.Child, _SpeechboxScreen.spellCheckRichTextBoxControl);
         }
 
-        public void BeginingOfSentence()
+        public void BeginningOfSentence()
         {
-            _speechBoxCommandHandler.BeginingOfSentence(_SpeechboxScreen.speechBoxWPFControl.Child, _SpeechboxScreen.spellCheckRichTextBoxControl);
+            _speechBoxCommandHandler.BeginningOfSentence(_SpeechboxScreen.speechBoxWPFControl.Child, _SpeechboxScreen.spellCheckRichTextBoxControl);
         }
 
         public void EndOfSentence()
@@ -533,7 +533,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                     // Restores the opacity the user chose, read from the saved default, and the
                     // topmost state that RemoveTopMostWindowProperty took away.
                     Opacity = MessageContent.defaultopacity;
-                    isRemovedTopProeperty = false;
+                    isRemovedTopProperty = false;
                     OpenTargetWindow();
                 }
             }
@@ -561,17 +561,17 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             {
                 // Counts every character, line breaks included. A null text leaves the count, the
                 // label and the button unchanged.
-                _totatchars = text.Length;
+                _totalChars = text.Length;
                 _speechrichtextmessage = text;
 
                 // Static and reachable before any box is constructed, so each use of the form is
                 // guarded.
                 if (_SpeechboxScreen != null)
                 {
-                    _SpeechboxScreen.lblCharcaterCount.Text = _totatchars + " Characters";
+                    _SpeechboxScreen.lblCharacterCount.Text = _totalChars + " Characters";
                 }
 
-                if (_totatchars > 0)
+                if (_totalChars > 0)
                 {
                     if (_SpeechboxScreen != null)
                     {
@@ -634,7 +634,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// <summary>
         /// to handle form cloasing event with cancel button.
         /// </summary>
-        private void FormClosingEventCancle_Closing(object sender, CancelEventArgs e)
+        private void FormClosingEventCancel_Closing(object sender, CancelEventArgs e)
         {
             logger.WriteInformationLog(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "SpeechBox closed");
 
@@ -685,24 +685,24 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// </summary>
         private void pbTextZoomIn_Click(object sender, EventArgs e)
         {
-            int cuttnetFontSize = Convert.ToInt32(lbFontSize.Text);
+            int currentFontSize = Convert.ToInt32(lbFontSize.Text);
 
             // FontResize does not clamp. The span from FontMinSize to FontMaxSize must be a
             // multiple of FontResize. Otherwise the size steps past the limit and the equality
             // check below never disables the button. With a step of 2, a size of 28 becomes 30.
-            if (cuttnetFontSize < MessageContent.FontMaxSize)
+            if (currentFontSize < MessageContent.FontMaxSize)
             {
-                cuttnetFontSize = FontResize(cuttnetFontSize, "pbTextZoomIn");
+                currentFontSize = FontResize(currentFontSize, "pbTextZoomIn");
                 // Gets the currentSize of the font
-                spellCheckRichTextBoxControl.Font_resized(cuttnetFontSize);
-                lbFontSize.Text = Convert.ToString(cuttnetFontSize);
-                logger.WriteInformationLog(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "FontSize set to " + Convert.ToString(cuttnetFontSize));
+                spellCheckRichTextBoxControl.Font_resized(currentFontSize);
+                lbFontSize.Text = Convert.ToString(currentFontSize);
+                logger.WriteInformationLog(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "FontSize set to " + Convert.ToString(currentFontSize));
                 pbTextZoomOut.Image = Resources.Frame_39;
             }
 
             // Reached after a step or when the label was already at the limit. In both cases the
             // size is re-applied and the plus button greyed out.
-            if (cuttnetFontSize == MessageContent.FontMaxSize)
+            if (currentFontSize == MessageContent.FontMaxSize)
             {
                 spellCheckRichTextBoxControl.Font_resized(MessageContent.FontMaxSize);
                 pbTextZoomIn.Image = Resources.Disabled_plus;
@@ -714,21 +714,21 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// </summary>
         private void pbTextZoomOut_Click(object sender, EventArgs e)
         {
-            int cuttnetFontSize = Convert.ToInt32(lbFontSize.Text);
+            int currentFontSize = Convert.ToInt32(lbFontSize.Text);
 
             // Mirror of zoom-in: the same step and the same multiple-of-step rule apply at
             // FontMinSize.
-            if (cuttnetFontSize > MessageContent.FontMinSize)
+            if (currentFontSize > MessageContent.FontMinSize)
             {
-                cuttnetFontSize = FontResize(cuttnetFontSize, "pbTextZoomOut");
+                currentFontSize = FontResize(currentFontSize, "pbTextZoomOut");
                 // Gets the currentSize of the font
-                spellCheckRichTextBoxControl.Font_resized(cuttnetFontSize);
-                lbFontSize.Text = Convert.ToString(cuttnetFontSize);
-                logger.WriteInformationLog(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "FontSize set to " + Convert.ToString(cuttnetFontSize));
+                spellCheckRichTextBoxControl.Font_resized(currentFontSize);
+                lbFontSize.Text = Convert.ToString(currentFontSize);
+                logger.WriteInformationLog(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "FontSize set to " + Convert.ToString(currentFontSize));
                 pbTextZoomIn.Image = Resources.Frame_37;
             }
 
-            if (cuttnetFontSize == MessageContent.FontMinSize)
+            if (currentFontSize == MessageContent.FontMinSize)
             {
                 spellCheckRichTextBoxControl.Font_resized(MessageContent.FontMinSize);
                 pbTextZoomOut.Image = Resources.Disabled_minus;
@@ -827,7 +827,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// Adjust the speechbox window transparency according to user.
         /// </summary>
         /// <param name="opac">transparency value in percent</param>
-        public static void Transperency_Changed(double opac)
+        public static void Transparency_Changed(double opac)
         {
             // CurrentDispatcher belongs to the calling thread, so this Invoke runs the action
             // synchronously on that same thread.
@@ -925,7 +925,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SpeechBox));
-            this.lblCharcaterCount = new System.Windows.Forms.Label();
+            this.lblCharacterCount = new System.Windows.Forms.Label();
             this.textboxpanel = new System.Windows.Forms.Panel();
             this.speechBoxWPFControl = new System.Windows.Forms.Integration.ElementHost();
             this.spellCheckRichTextBoxControl = new GalraNo.Mobile.D2d.Windows.SpeechBoxControls.SpellCheckRichTextBoxControl();
@@ -934,15 +934,15 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             this.NGLogo = new System.Windows.Forms.PictureBox();
             this.pbCloseImage = new System.Windows.Forms.PictureBox();
             this.pbCopyTextIcon = new System.Windows.Forms.PictureBox();
-            this.TransperncyIcon = new System.Windows.Forms.PictureBox();
+            this.TransparencyIcon = new System.Windows.Forms.PictureBox();
             this.CopyText_Button = new System.Windows.Forms.Button();
             this.FontSizePanel = new System.Windows.Forms.Panel();
             this.pbTextZoomIn = new System.Windows.Forms.PictureBox();
             this.pbTextZoomOut = new System.Windows.Forms.PictureBox();
             this.lbFontSize = new System.Windows.Forms.Label();
             this.MainBodyPanel = new System.Windows.Forms.Panel();
-            this.TransperncySliderPanel = new System.Windows.Forms.Panel();
-            this.TransperncySliderControl = new System.Windows.Forms.Integration.ElementHost();
+            this.TransparencySliderPanel = new System.Windows.Forms.Panel();
+            this.TransparencySliderControl = new System.Windows.Forms.Integration.ElementHost();
             this.speechBoxTransperncySlider1 = new SpeechBoxTransperncySlider();
             this.pbTextAligner = new System.Windows.Forms.PictureBox();
             this.textboxpanel.SuspendLayout();
@@ -950,27 +950,27 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             ((System.ComponentModel.ISupportInitialize)(this.NGLogo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbCloseImage)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbCopyTextIcon)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.TransperncyIcon)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.TransparencyIcon)).BeginInit();
             this.FontSizePanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbTextZoomIn)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTextZoomOut)).BeginInit();
             this.MainBodyPanel.SuspendLayout();
-            this.TransperncySliderPanel.SuspendLayout();
+            this.TransparencySliderPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbTextAligner)).BeginInit();
             this.SuspendLayout();
             // 
-            // lblCharcaterCount
+            // lblCharacterCount
             // 
-            this.lblCharcaterCount.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.lblCharcaterCount.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblCharcaterCount.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(112)))), ((int)(((byte)(112)))), ((int)(((byte)(112)))));
-            this.lblCharcaterCount.Location = new System.Drawing.Point(475, 575);
-            this.lblCharcaterCount.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lblCharcaterCount.Name = "lblCharcaterCount";
-            this.lblCharcaterCount.Size = new System.Drawing.Size(750, 20);
-            this.lblCharcaterCount.TabIndex = 2;
-            this.lblCharcaterCount.Text = "Characters";
-            this.lblCharcaterCount.TextAlign = System.Drawing.ContentAlignment.BottomRight;
+            this.lblCharacterCount.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblCharacterCount.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblCharacterCount.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(112)))), ((int)(((byte)(112)))), ((int)(((byte)(112)))));
+            this.lblCharacterCount.Location = new System.Drawing.Point(475, 575);
+            this.lblCharacterCount.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lblCharacterCount.Name = "lblCharacterCount";
+            this.lblCharacterCount.Size = new System.Drawing.Size(750, 20);
+            this.lblCharacterCount.TabIndex = 2;
+            this.lblCharacterCount.Text = "Characters";
+            this.lblCharacterCount.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             // 
             // textboxpanel
             // 
@@ -1067,16 +1067,16 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             this.pbCopyTextIcon.TabIndex = 22;
             this.pbCopyTextIcon.TabStop = false;
             // 
-            // TransperncyIcon
+            // TransparencyIcon
             // 
-            this.TransperncyIcon.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(241)))), ((int)(((byte)(241)))));
-            this.TransperncyIcon.Image = global::GalraNo.Mobile.D2d.Windows.Properties.Resources.MicrosoftTeams_image__6_;
-            this.TransperncyIcon.Location = new System.Drawing.Point(259, 37);
-            this.TransperncyIcon.Name = "TransperncyIcon";
-            this.TransperncyIcon.Size = new System.Drawing.Size(49, 51);
-            this.TransperncyIcon.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-            this.TransperncyIcon.TabIndex = 24;
-            this.TransperncyIcon.TabStop = false;
+            this.TransparencyIcon.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(241)))), ((int)(((byte)(241)))));
+            this.TransparencyIcon.Image = global::GalraNo.Mobile.D2d.Windows.Properties.Resources.MicrosoftTeams_image__6_;
+            this.TransparencyIcon.Location = new System.Drawing.Point(259, 37);
+            this.TransparencyIcon.Name = "TransparencyIcon";
+            this.TransparencyIcon.Size = new System.Drawing.Size(49, 51);
+            this.TransparencyIcon.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.TransparencyIcon.TabIndex = 24;
+            this.TransparencyIcon.TabStop = false;
             // 
             // CopyText_Button
             // 
@@ -1153,11 +1153,11 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             this.MainBodyPanel.AutoSize = true;
             this.MainBodyPanel.BackColor = System.Drawing.Color.WhiteSmoke;
             this.MainBodyPanel.Controls.Add(this.pbCopyTextIcon);
-            this.MainBodyPanel.Controls.Add(this.lblCharcaterCount);
-            this.MainBodyPanel.Controls.Add(this.TransperncyIcon);
+            this.MainBodyPanel.Controls.Add(this.lblCharacterCount);
+            this.MainBodyPanel.Controls.Add(this.TransparencyIcon);
             this.MainBodyPanel.Controls.Add(this.textboxpanel);
             this.MainBodyPanel.Controls.Add(this.CopyText_Button);
-            this.MainBodyPanel.Controls.Add(this.TransperncySliderPanel);
+            this.MainBodyPanel.Controls.Add(this.TransparencySliderPanel);
             this.MainBodyPanel.Controls.Add(this.FontSizePanel);
             this.MainBodyPanel.Controls.Add(this.pbTextAligner);
             this.MainBodyPanel.Location = new System.Drawing.Point(0, 94);
@@ -1165,23 +1165,23 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             this.MainBodyPanel.Size = new System.Drawing.Size(1258, 599);
             this.MainBodyPanel.TabIndex = 6;
             // 
-            // TransperncySliderPanel
+            // TransparencySliderPanel
             // 
-            this.TransperncySliderPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(226)))), ((int)(((byte)(226)))));
-            this.TransperncySliderPanel.Controls.Add(this.TransperncySliderControl);
-            this.TransperncySliderPanel.Location = new System.Drawing.Point(304, 37);
-            this.TransperncySliderPanel.Name = "TransperncySliderPanel";
-            this.TransperncySliderPanel.Size = new System.Drawing.Size(242, 51);
-            this.TransperncySliderPanel.TabIndex = 23;
+            this.TransparencySliderPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(226)))), ((int)(((byte)(226)))));
+            this.TransparencySliderPanel.Controls.Add(this.TransparencySliderControl);
+            this.TransparencySliderPanel.Location = new System.Drawing.Point(304, 37);
+            this.TransparencySliderPanel.Name = "TransparencySliderPanel";
+            this.TransparencySliderPanel.Size = new System.Drawing.Size(242, 51);
+            this.TransparencySliderPanel.TabIndex = 23;
             // 
-            // TransperncySliderControl
+            // TransparencySliderControl
             // 
-            this.TransperncySliderControl.Location = new System.Drawing.Point(4, 7);
-            this.TransperncySliderControl.Name = "TransperncySliderControl";
-            this.TransperncySliderControl.Size = new System.Drawing.Size(239, 41);
-            this.TransperncySliderControl.TabIndex = 25;
-            this.TransperncySliderControl.Text = "elementHost1";
-            this.TransperncySliderControl.Child = this.speechBoxTransperncySlider1;
+            this.TransparencySliderControl.Location = new System.Drawing.Point(4, 7);
+            this.TransparencySliderControl.Name = "TransparencySliderControl";
+            this.TransparencySliderControl.Size = new System.Drawing.Size(239, 41);
+            this.TransparencySliderControl.TabIndex = 25;
+            this.TransparencySliderControl.Text = "elementHost1";
+            this.TransparencySliderControl.Child = this.speechBoxTransperncySlider1;
             // 
             // pbTextAligner
             // 
@@ -1217,19 +1217,19 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             ((System.ComponentModel.ISupportInitialize)(this.NGLogo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbCloseImage)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbCopyTextIcon)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.TransperncyIcon)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.TransparencyIcon)).EndInit();
             this.FontSizePanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pbTextZoomIn)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTextZoomOut)).EndInit();
             this.MainBodyPanel.ResumeLayout(false);
-            this.TransperncySliderPanel.ResumeLayout(false);
+            this.TransparencySliderPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pbTextAligner)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
         }
 
-        private System.Windows.Forms.Label lblCharcaterCount;
+        private System.Windows.Forms.Label lblCharacterCount;
         private System.Windows.Forms.Panel textboxpanel;
         private System.Windows.Forms.Label lblTitle;
         private System.Windows.Forms.PictureBox pbCloseImage;
@@ -1242,11 +1242,11 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         private System.Windows.Forms.PictureBox pbCopyTextIcon;
         private System.Windows.Forms.PictureBox pbTextZoomOut;
         private System.Windows.Forms.PictureBox pbTextZoomIn;
-        private System.Windows.Forms.PictureBox TransperncyIcon;
+        private System.Windows.Forms.PictureBox TransparencyIcon;
         private System.Windows.Forms.Integration.ElementHost speechBoxWPFControl;
         private System.Windows.Forms.Panel MainBodyPanel;
-        private System.Windows.Forms.Panel TransperncySliderPanel;
-        private System.Windows.Forms.Integration.ElementHost TransperncySliderControl;
+        private System.Windows.Forms.Panel TransparencySliderPanel;
+        private System.Windows.Forms.Integration.ElementHost TransparencySliderControl;
         private SpeechBoxTransperncySlider speechBoxTransperncySlider1;
         private GalraNo.Mobile.D2d.Windows.SpeechBoxControls.SpellCheckRichTextBoxControl spellCheckRichTextBoxControl;
     }

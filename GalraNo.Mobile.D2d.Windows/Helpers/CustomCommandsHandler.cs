@@ -62,11 +62,11 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
         {
             CustomCommandWinDllRef.SendMessage(textArea, WindowMessage.EM_GETSEL, out int selectionStart, out int selectionEnd);
             int selectionDifference = (selectionEnd - selectionStart) / 2;
-            int meanVaue = selectionStart + selectionDifference;
-            CustomCommandWinDllRef.SendMessage(textArea, WindowMessage.EM_SETSEL, meanVaue, meanVaue);
+            int meanValue = selectionStart + selectionDifference;
+            CustomCommandWinDllRef.SendMessage(textArea, WindowMessage.EM_SETSEL, meanValue, meanValue);
 
             System.Windows.Forms.SendKeys.SendWait("``");
-            return meanVaue;
+            return meanValue;
         }
 
         public static void AdjustCursorPositionToRight(nint textArea)

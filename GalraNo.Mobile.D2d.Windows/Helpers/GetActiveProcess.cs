@@ -33,7 +33,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             StringBuilder Buff = new StringBuilder(256);
             uint processId;
             ComApi.GetWindowThreadProcessId((int)ComApi.GetForegroundWindow(), out processId);
-            int thradid = Thread.CurrentThread.ManagedThreadId;
+            int threadId = Thread.CurrentThread.ManagedThreadId;
             var ProcessName = Process.GetProcessById((int)processId).ProcessName;
             var GetProcess = ProcessName.ToLower();
             return GetProcess;
@@ -45,7 +45,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             bool result = false;            
             string SecretKeyFolderPath= LocationProperties.SecretKeyFolderPath;
             DirectoryInfo d = new DirectoryInfo(SecretKeyFolderPath);
-            SecretKey = new ActivationKeyEnryption().ReadPdfText(SecretKeyFolderPath + _SecretKeyFileName);
+            SecretKey = new ActivationKeyEnryption().ReadSecretKey(SecretKeyFolderPath + _SecretKeyFileName);
             if (File.Exists(SecretKeyFolderPath + _SecretKeyFileName) && !string.IsNullOrEmpty(SecretKey))
             {
                 SecretKey = SecretKey.Replace("\n", "");

@@ -41,7 +41,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
         /// </summary>
         /// <param name="wpfControl"></param>
         /// <param name="richtextBox"></param>
-        void BeginingOfSentence(UIElement wpfControl, SpellCheckRichTextBoxControl richtextBox);
+        void BeginningOfSentence(UIElement wpfControl, SpellCheckRichTextBoxControl richtextBox);
 
         /// <summary>
         /// Focus the end of the sentence
@@ -90,7 +90,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
         /// </summary>
         /// <param name="wpfControl"></param>
         /// <param name="richtextBox"></param>
-        void CursorBeginingOfParagraph(UIElement wpfControl, SpellCheckRichTextBoxControl richtextBox);
+        void CursorBeginningOfParagraph(UIElement wpfControl, SpellCheckRichTextBoxControl richtextBox);
 
         /// <summary>
         /// Select text of previous paragraph

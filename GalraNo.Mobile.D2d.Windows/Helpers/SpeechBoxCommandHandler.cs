@@ -130,7 +130,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             }));
 
         }
-        public void BeginingOfSentence(UIElement wpfControl, SpellCheckRichTextBoxControl richtextBox)
+        public void BeginningOfSentence(UIElement wpfControl, SpellCheckRichTextBoxControl richtextBox)
         {
             wpfControl.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, new Action(delegate
             {
@@ -480,7 +480,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                 }
             }));
         }
-        public void CursorBeginingOfParagraph(UIElement wpfControl, SpellCheckRichTextBoxControl richtextBox)
+        public void CursorBeginningOfParagraph(UIElement wpfControl, SpellCheckRichTextBoxControl richtextBox)
         {
             wpfControl.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, new Action(delegate
             {
@@ -926,9 +926,9 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                         System.Windows.Forms.SendKeys.SendWait("{RIGHT}");
                     }
                     int ExtraSpacesStartIdx = 0, NewLinesPerText = 0;
-                    int StartPonterToSelect = 0, EndPonterToSelect = 0;
+                    int StartPointerToSelect = 0, EndPonterToSelect = 0;
                     string InBetweenString = string.Empty;
-                    int ExactlinesCount = 0;
+                    int ExactLinesCount = 0;
                     string pl_TextBoxContent = GetSpeechBoxText(richtextBox);
                     int pl_TextBoxCaretPosition = GetSpeechBoxCaretPosition(richtextBox);
                     string firstPart = pl_TextBoxContent.Substring(0, pl_TextBoxCaretPosition);
@@ -936,8 +936,8 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
 
                     // These find the first '[' and ']' after the caret. The pattern strings are
                     // regex classes for literal brackets.
-                    int firstIndex = FindFirstOccurence(secondPart, "[[]");
-                    int secondIndex = FindFirstOccurence(secondPart, "[]]");
+                    int firstIndex = FindFirstOccurrence(secondPart, "[[]");
+                    int secondIndex = FindFirstOccurrence(secondPart, "[]]");
                     TextPointer startPointer, endPointer;
                     // If there is no bracket pair after the caret, the caret moves to the document
                     // start and the search runs again, which wraps to the first field.
@@ -948,29 +948,29 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                         pl_TextBoxCaretPosition = GetSpeechBoxCaretPosition(richtextBox);
                         firstPart = pl_TextBoxContent1.Substring(0, pl_TextBoxCaretPosition);
                         secondPart = pl_TextBoxContent1.Substring(pl_TextBoxCaretPosition);
-                        firstIndex = FindFirstOccurence(secondPart, "[[]");
-                        secondIndex = FindFirstOccurence(secondPart, "[]]");
+                        firstIndex = FindFirstOccurrence(secondPart, "[[]");
+                        secondIndex = FindFirstOccurrence(secondPart, "[]]");
                         // Adding CountNewLine(firstPart) converts a text index into a symbol
                         // index, two extra per CR/LF pair.
                         ExtraSpacesStartIdx = firstIndex + firstPart.Length + CountNewLine(firstPart);
                         int secondBracketIdx = secondIndex + firstPart.Length + CountNewLine(firstPart);
                         NewLinesPerText = CountNewLine(secondPart.Substring(0, firstIndex));
                         InBetweenString = secondPart.Substring(firstIndex, secondIndex - firstIndex);
-                        ExactlinesCount = CountNewLine(InBetweenString);
-                        StartPonterToSelect = ExtraSpacesStartIdx + NewLinesPerText;
-                        EndPonterToSelect = secondBracketIdx + ExactlinesCount + NewLinesPerText;
+                        ExactLinesCount = CountNewLine(InBetweenString);
+                        StartPointerToSelect = ExtraSpacesStartIdx + NewLinesPerText;
+                        EndPonterToSelect = secondBracketIdx + ExactLinesCount + NewLinesPerText;
                     }
                     else if (firstIndex > secondIndex)
                     {
                         ExtraSpacesStartIdx = firstIndex + firstPart.Length + CountNewLine(firstPart);
                         InBetweenString = secondPart.Substring(firstIndex);
-                        int ExtraSpacesEndIdx1 = FindFirstOccurence(InBetweenString, "[]]");
+                        int ExtraSpacesEndIdx1 = FindFirstOccurrence(InBetweenString, "[]]");
                         int ExtraSpacesEndIdx2 = firstIndex + ExtraSpacesEndIdx1 + firstPart.Length + CountNewLine(firstPart);
                         NewLinesPerText = CountNewLine(secondPart.Substring(0, firstIndex));
                         InBetweenString = secondPart.Substring(firstIndex, ExtraSpacesEndIdx1);
-                        ExactlinesCount = CountNewLine(InBetweenString);
-                        StartPonterToSelect = ExtraSpacesStartIdx + NewLinesPerText;
-                        EndPonterToSelect = ExtraSpacesEndIdx2 + ExactlinesCount + NewLinesPerText;
+                        ExactLinesCount = CountNewLine(InBetweenString);
+                        StartPointerToSelect = ExtraSpacesStartIdx + NewLinesPerText;
+                        EndPonterToSelect = ExtraSpacesEndIdx2 + ExactLinesCount + NewLinesPerText;
                     }
                     else
                     {
@@ -979,11 +979,11 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                         NewLinesPerText = CountNewLine(secondPart.Substring(0, firstIndex));
 
                         InBetweenString = secondPart.Substring(firstIndex, secondIndex - firstIndex);
-                        ExactlinesCount = CountNewLine(InBetweenString);
-                        StartPonterToSelect = ExtraSpacesStartIdx + NewLinesPerText;
-                        EndPonterToSelect = ExtraSpacesEndIdx2 + ExactlinesCount + NewLinesPerText;
+                        ExactLinesCount = CountNewLine(InBetweenString);
+                        StartPointerToSelect = ExtraSpacesStartIdx + NewLinesPerText;
+                        EndPonterToSelect = ExtraSpacesEndIdx2 + ExactLinesCount + NewLinesPerText;
                     }
-                    startPointer = richtextBox.speechtextbox.Document.ContentStart.GetPositionAtOffset(StartPonterToSelect + 2);
+                    startPointer = richtextBox.speechtextbox.Document.ContentStart.GetPositionAtOffset(StartPointerToSelect + 2);
                     // The end uses +3 instead of +2 so that the closing ']' is included in the
                     // selection.
                     endPointer = richtextBox.speechtextbox.Document.ContentStart.GetPositionAtOffset(EndPonterToSelect + 3);
@@ -1573,12 +1573,12 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                     // before it to the first space after it. If that word is a known abbreviation,
                     // the first punctuation match after the caret belongs to it and is skipped.
                     int spaceIndexInfirstPart = pl_FirstPart.LastIndexOf(" ");
-                    int spaceIndexInecondPart = pl_SecondPart.IndexOf(" ");
-                    if (spaceIndexInecondPart == -1) spaceIndexInecondPart = pl_SecondPart.Length;
-                    if (spaceIndexInecondPart != 0)
+                    int spaceIndexInSecondPart = pl_SecondPart.IndexOf(" ");
+                    if (spaceIndexInSecondPart == -1) spaceIndexInSecondPart = pl_SecondPart.Length;
+                    if (spaceIndexInSecondPart != 0)
                     {
                         string matchWordFirstPart = pl_FirstPart.Substring(spaceIndexInfirstPart + 1);
-                        string matchWordSecondPart = pl_SecondPart.Substring(0, spaceIndexInecondPart - 1);
+                        string matchWordSecondPart = pl_SecondPart.Substring(0, spaceIndexInSecondPart - 1);
                         if (!string.IsNullOrEmpty(matchWordFirstPart))
                         {
                             string _replaceselection = string.Join("", matchWordFirstPart, matchWordSecondPart);
@@ -1731,12 +1731,12 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
                 if (SplitString(pl_SecondPart).Count > 0)
                 {
                     int spaceIndexInfirstPart = pl_FirstPart.LastIndexOf(" ");
-                    int spaceIndexInecondPart = pl_SecondPart.IndexOf(" ");
-                    if (spaceIndexInecondPart == -1) spaceIndexInecondPart = pl_SecondPart.Length;
-                    if (spaceIndexInecondPart != 0)
+                    int spaceIndexInSecondPart = pl_SecondPart.IndexOf(" ");
+                    if (spaceIndexInSecondPart == -1) spaceIndexInSecondPart = pl_SecondPart.Length;
+                    if (spaceIndexInSecondPart != 0)
                     {
                         string matchWordFirstPart = pl_FirstPart.Substring(spaceIndexInfirstPart + 1);
-                        string matchWordSecondPart = pl_SecondPart.Substring(0, spaceIndexInecondPart - 1);
+                        string matchWordSecondPart = pl_SecondPart.Substring(0, spaceIndexInSecondPart - 1);
                         if (string.IsNullOrEmpty(matchWordFirstPart))
                         {
                             forMatchWord = 0;
@@ -2004,7 +2004,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
             }
             return paragraphPointers;
         }
-        private int FindFirstOccurence(string range, string pattern)
+        private int FindFirstOccurrence(string range, string pattern)
         {
             // Callers pass "[[]" and "[]]", which are character classes that match a single
             // literal '[' or ']'.

@@ -29,7 +29,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
         private string previousActiveProcessName;
         private string activeProcessName;
         private bool isSeqMissed;
-        private System.Threading.Timer Seqtimer;
+        private System.Threading.Timer SeqTimer;
         private Dictionary<int, string> myDict = new Dictionary<int, string>();
         private SpeechBox _SpeechboxScreen;
         private bool isSeqTimerThreadStarted;
@@ -43,7 +43,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
             this._speechBoxCommandHandler = speechBoxCommandHandler;
             // This runs the same blocking STA construction as NavigationControls, which gives this
             // class its own separate SpeechBox instance.
-            InitilizeSpeechBoxThread();
+            InitializeSpeechBoxThread();
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                     {
                         if (isSeqTimerThreadStarted)
                         {
-                            Seqtimer.Dispose();
+                            SeqTimer.Dispose();
                             isSeqTimerThreadStarted = false;
                         }
                         // After anything is delivered, no gap timer is started below. If nothing
@@ -260,7 +260,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
             return modifiedStreamTextData;
         }
 
-        private void InitilizeSpeechBoxThread()
+        private void InitializeSpeechBoxThread()
         {
             Thread forThSpeechBox = new Thread(new ThreadStart(() => _SpeechboxScreen = new SpeechBox(logger, _speechBoxCommandHandler)));
             forThSpeechBox.SetApartmentState(ApartmentState.STA);
@@ -276,16 +276,16 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
         /// </summary>
         private void StartSeqTimerThread()
         {
-            int TimeOutimeMint = 0;
+            int tickCount = 0;
             isSeqTimerThreadStarted = true;
             var startTimeSpan = TimeSpan.Zero;
             var periodTimeSpan = TimeSpan.FromSeconds(1);
-            Seqtimer = new System.Threading.Timer((e) =>
+            SeqTimer = new System.Threading.Timer((e) =>
             {
                 lock (myDict)
-                if (++TimeOutimeMint > 1)
+                if (++tickCount > 1)
                 {
-                    TimeOutimeMint = 0;
+                    tickCount = 0;
                     // The flush delivers every buffered chunk in key order even across a gap, and
                     // moves the expected number past the last one. For example, with 5 and 7
                     // buffered the next expected number is 8.
@@ -301,7 +301,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
 
                         myDict.Remove(value);
                         MessageContent.LastStreamSequenceNumber = value + 1;
-                        Seqtimer.Dispose();
+                        SeqTimer.Dispose();
                         isSeqTimerThreadStarted = false;
                     }
                 }
@@ -309,9 +309,9 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
 
             // This check runs right after the timer is created, before any callback has changed
             // the counter, so the counter is still 0 here.
-            if (TimeOutimeMint > 1)
+            if (tickCount > 1)
             {
-                Seqtimer.Dispose();
+                SeqTimer.Dispose();
             }
         }
     }

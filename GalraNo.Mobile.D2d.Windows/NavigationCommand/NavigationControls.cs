@@ -34,10 +34,10 @@ namespace GalraNo.Mobile.D2d.Windows.NavigationCommand
             // speech box goes through it.
             navigationCommandManger = new NavigationCommandManger(logger);
 
-            InitilizeSpeechBoxThread();
+            InitializeSpeechBoxThread();
         }
 
-        private void InitilizeSpeechBoxThread()
+        private void InitializeSpeechBoxThread()
         {
             // The speech box is built on its own STA thread because Windows Forms and WPF controls
             // need a single-threaded apartment. Join blocks the constructor until the form exists,
@@ -166,7 +166,7 @@ namespace GalraNo.Mobile.D2d.Windows.NavigationCommand
                     // KeyStrokeCmd is what tells them apart.
                     case NavigationShortKey.CursorBeginSentence:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
-                            _SpeechboxScreen.BeginingOfSentence();
+                            _SpeechboxScreen.BeginningOfSentence();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Sentence, KeyStrokeCmd, "");
                         break;
@@ -224,7 +224,7 @@ namespace GalraNo.Mobile.D2d.Windows.NavigationCommand
                     // KeyStrokeCmd picks the action.
                     case NavigationShortKey.CursorBeginParagraph:
                         if (GetActiveProcess._isSetTargetWindowEnabled)
-                            _SpeechboxScreen.CursorBeginingOfParagraph();
+                            _SpeechboxScreen.CursorBeginningOfParagraph();
                         else
                             navigationCommandManger.CommandInstanceCreator(GalraNo.Mobile.D2d.CommanEntity.Enum.CommandGroupType.Paragraph, KeyStrokeCmd, "");
                         break;

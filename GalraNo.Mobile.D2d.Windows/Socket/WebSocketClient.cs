@@ -41,7 +41,7 @@ namespace GalraNo.Mobile.D2d.Windows.Socket
                 {
                     return true;
                 }
-                AccessTokenDto accessToken = AccessTokenManager.GenerateAccessTocken(ApplicationConfig.SecretKey);
+                AccessTokenDto accessToken = AccessTokenManager.GenerateAccessToken(ApplicationConfig.SecretKey);
                 if (string.IsNullOrEmpty(accessToken.hashString))
                 {
                     return false;

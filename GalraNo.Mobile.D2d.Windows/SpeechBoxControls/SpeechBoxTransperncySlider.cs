@@ -17,7 +17,7 @@ namespace GalraNo.Mobile.D2d.Windows.SpeechBoxControls
                 Maximum = 100,
                 Value = MessageContent.defaultopacity * 100
             };
-            slider.ValueChanged += (sender, e) => SpeechBox.Transperency_Changed(e.NewValue);
+            slider.ValueChanged += (sender, e) => SpeechBox.Transparency_Changed(e.NewValue);
             Content = slider;
         }
     }

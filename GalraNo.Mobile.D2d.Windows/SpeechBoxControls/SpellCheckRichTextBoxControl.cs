@@ -31,7 +31,7 @@ namespace GalraNo.Mobile.D2d.Windows.SpeechBoxControls
         public void Font_resized(int fontSize)
         {
             FontFamily = new FontFamily(MessageContent.DefaultFont);
-            FontSize = fontSize * MessageContent.PixelToPointconversion;
+            FontSize = fontSize * MessageContent.PixelToPointConversion;
         }
 
         /// <summary>
