@@ -57,7 +57,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 // EM_REPLACESEL (0xC2) with an empty string clears whatever is currently selected.
                 // wParam 1 lets that change be undone. The delete commands skip this step.
                 IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
-                SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+                SendMessage(textArea, CustomCommandsHandler.EM_REPLACESEL, (IntPtr)1, emptyText);
                 Marshal.FreeHGlobal(emptyText);
 
                 var indexors = CurrentParagraphIndexes(splitUsingCursor);
@@ -65,7 +65,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 // In that case nothing is selected and nothing is logged as a success.
                 if (indexors.StartIndex != -1 && indexors.EndIndex != -1)
                 {
-                    CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)indexors.StartIndex, (IntPtr)indexors.EndIndex);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)indexors.StartIndex, (IntPtr)indexors.EndIndex);
 
                     CustomCommandsHandler.HighLightSelectedArea(textArea);
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Succeeded");
@@ -98,7 +98,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 var indexors = CurrentParagraphIndexes(splitUsingCursor);
                 if (indexors.StartIndex != -1 && indexors.EndIndex != -1)
                 {
-                    CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)indexors.StartIndex, (IntPtr)indexors.EndIndex);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)indexors.StartIndex, (IntPtr)indexors.EndIndex);
 
                     SendKeys.SendWait("{DEL}");
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Succeeded");
@@ -187,7 +187,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
                 IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
-                SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+                SendMessage(textArea, CustomCommandsHandler.EM_REPLACESEL, (IntPtr)1, emptyText);
                 Marshal.FreeHGlobal(emptyText);
 
                 int newLineSize = 0;
@@ -195,7 +195,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 if (ifn.StartIndex != -1 && ifn.EndIndex != -1)
                 {
-                    CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)ifn.StartIndex, (IntPtr)ifn.EndIndex);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)ifn.StartIndex, (IntPtr)ifn.EndIndex);
 
                     CustomCommandsHandler.HighLightSelectedArea(textArea);
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Succeeded");
@@ -228,11 +228,11 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 if (ifn.StartIndex != -1 && ifn.EndIndex != -1)
                 {
-                    CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)ifn.StartIndex, (IntPtr)ifn.EndIndex);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)ifn.StartIndex, (IntPtr)ifn.EndIndex);
 
                     SendKeys.SendWait("{DEL}");
 
-                    CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)nextCaretPosition, (IntPtr)nextCaretPosition);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)nextCaretPosition, (IntPtr)nextCaretPosition);
                     CustomCommandsHandler.HighLightSelectedArea(textArea);
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Succeeded");
                 }
@@ -313,7 +313,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
                 IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
-                SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+                SendMessage(textArea, CustomCommandsHandler.EM_REPLACESEL, (IntPtr)1, emptyText);
                 Marshal.FreeHGlobal(emptyText);
 
                 var indexors = PreviousParagraphIndexes(splitUsingCursor);
@@ -322,7 +322,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 {
                     // The arguments are passed end first. EM_SETSEL then anchors the selection at
                     // the end, and the caret lands at the start of the previous paragraph.
-                    CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)indexors.EndIndex, (IntPtr)indexors.StartIndex);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)indexors.EndIndex, (IntPtr)indexors.StartIndex);
 
                     CustomCommandsHandler.HighLightSelectedArea(textArea);
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Succeeded");
@@ -349,7 +349,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 if (indexors.StartIndex != -1 && indexors.EndIndex != -1)
                 {
-                    CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)indexors.StartIndex, (IntPtr)indexors.EndIndex);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)indexors.StartIndex, (IntPtr)indexors.EndIndex);
 
                     // The range includes the paragraph's line break, so Backspace removes both the
                     // paragraph and the break as one selection.
@@ -424,7 +424,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
             CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
             IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
-            SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+            SendMessage(textArea, CustomCommandsHandler.EM_REPLACESEL, (IntPtr)1, emptyText);
             Marshal.FreeHGlobal(emptyText);
 
             var indexors = CurrentParagraphIndexes(splitUsingCursor);
@@ -433,7 +433,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
             {
                 logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Succeeded");
                 CustomCommandsHandler.HighLightSelectedArea(textArea);
-                CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)indexors.EndIndex, (IntPtr)indexors.EndIndex);
+                CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)indexors.EndIndex, (IntPtr)indexors.EndIndex);
             }
         }
 
@@ -446,7 +446,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
                 IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
-                SendMessage(textArea, 0xC2, (IntPtr)1, emptyText);
+                SendMessage(textArea, CustomCommandsHandler.EM_REPLACESEL, (IntPtr)1, emptyText);
                 Marshal.FreeHGlobal(emptyText);
 
                 var indexors = CurrentParagraphIndexes(splitUsingCursor);
@@ -455,7 +455,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 {
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Succeeded");
                     // Equal start and end collapse the selection, which only places the caret.
-                    CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)indexors.StartIndex, (IntPtr)indexors.StartIndex);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)indexors.StartIndex, (IntPtr)indexors.StartIndex);
                     CustomCommandsHandler.HighLightSelectedArea(textArea);
                 }
             }

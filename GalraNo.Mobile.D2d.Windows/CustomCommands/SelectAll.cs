@@ -36,7 +36,7 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Succeeded");
                     // The range 0 to the text length covers every character. Example: "hello"
                     // gives 0..5.
-                    CustomCommandWinDllRef.SendMessage(textArea, 0xB1, (IntPtr)0, (IntPtr)wholeText.Length);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)0, (IntPtr)wholeText.Length);
                     CustomCommandsHandler.HighLightSelectedArea(textArea);
                 }
             }

@@ -18,12 +18,12 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
         /// Win32 EM_REPLACESEL; wParam 1 makes the replacement undoable, so each call adds an undo
         /// step.
         /// </summary>
-        private const uint ReplaceSelectionMessage = 194;
+        private const uint ReplaceSelectionMessage = CustomCommandsHandler.EM_REPLACESEL;
         /// <summary>
         /// Win32 EM_SETSEL; wParam is the start and lParam the end character index of the
         /// selection.
         /// </summary>
-        private const uint SetSelectionMessage = 177;
+        private const uint SetSelectionMessage = CustomCommandsHandler.EM_SETSEL;
         private const string Succeeded = "Succeeded";
 
         private readonly ISeriLogger logger;
