@@ -39,7 +39,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// Seconds left on the OTP countdown; reset to 120 for each new code and after a
         /// disconnect.
         /// </summary>
-        private int TotalSeconds = 120;
+        private int TotalSeconds = MessageContent.TimerTotalTimeInSec;
         /// <summary>
         /// Set by any tick that counted down; tells timer_Tick whether a countdown has just run
         /// out.
@@ -217,7 +217,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 {
                     HideLaunchScreenComponent();
                     ShowOTPScreenComponent(transaction);
-                    _LaunchScreen.TotalSeconds = 120;
+                    _LaunchScreen.TotalSeconds = MessageContent.TimerTotalTimeInSec;
                     _LaunchScreen.lblTime.Text = Convert.ToString(_LaunchScreen.TotalSeconds) + " seconds remaining";
                 }
             }
@@ -411,7 +411,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _LaunchScreen.lblOtpUpdateText.Show();
             _LaunchScreen.pbTimerImage.Show();
             _LaunchScreen.lblTime.Show();
-            _LaunchScreen.TotalSeconds = 120;
+            _LaunchScreen.TotalSeconds = MessageContent.TimerTotalTimeInSec;
             // Cleared so that the end of this countdown returns to the launch screen unless a
             // reconnect is reported first.
             GetActiveProcess._isReconnected = false;
@@ -535,7 +535,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             // once a second while seconds remain, no request is under way and neither flag shows a
             // secure connection. StartPolling is only ever incremented, so later countdowns in the
             // same window poll from their first tick.
-            if (StartPolling > 2 && TotalSeconds > 0 && !isKeyRequestPending && !GetActiveProcess._isSecureKeyFound && !ApplicationConfig.IsSecureConnectionEstablished)
+            if (StartPolling > MessageContent.StartPollingApiSec && TotalSeconds > 0 && !isKeyRequestPending && !GetActiveProcess._isSecureKeyFound && !ApplicationConfig.IsSecureConnectionEstablished)
             {
                 logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "SecureDesktopConnectionKey()");
                 isKeyRequestPending = true;
@@ -695,7 +695,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _LaunchScreen.lblUserName.Text = GetActiveProcess.ShortName();
             FailedImageOnConnected();
             // The countdown and its label are reset so the next pairing starts from 120 seconds.
-            _LaunchScreen.TotalSeconds = 120;
+            _LaunchScreen.TotalSeconds = MessageContent.TimerTotalTimeInSec;
             _LaunchScreen.lblTime.Text = Convert.ToString(_LaunchScreen.TotalSeconds) + " seconds remaining";
             _LaunchScreen.lblSpeechbox.Hide();
             _LaunchScreen.speechboxImage.Hide();

@@ -1,3 +1,4 @@
+using GalraNo.Mobile.D2d.CommanEntity.Constant;
 using GalraNo.Mobile.D2d.CommanEntity.Helper;
 using GalraNo.Mobile.D2d.CommanEntity.SeriLog;
 using GalraNo.Mobile.D2d.Windows.Constant;
@@ -24,12 +25,12 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// Height in pixels of the top strip that WndProc reports as caption and OnPaint fills.
         /// Keep both uses in step.
         /// </summary>
-        private const int CaptionHeight = 32;
+        private const int CaptionHeight = CursorEvents.cCaption;
         /// <summary>
         /// Side in pixels of the bottom-right square that WndProc reports as the resize corner and
         /// OnPaint draws the grip in.
         /// </summary>
-        private const int GripSize = 16;
+        private const int GripSize = CursorEvents.cGrip;
 
         private ISeriLogger logger;
         public static SpeechBox _SpeechboxScreen;
@@ -425,9 +426,8 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             get
             {
                 // CS_DROPSHADOW is added to the class styles that the base form sets.
-                const int CS_DROPSHADOW = 0x00020000;
                 CreateParams cp = base.CreateParams;
-                cp.ClassStyle |= CS_DROPSHADOW;
+                cp.ClassStyle |= CursorEvents.CS_DropShadow;
                 return cp;
             }
         }
