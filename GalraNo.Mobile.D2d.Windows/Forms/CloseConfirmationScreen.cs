@@ -22,9 +22,9 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             StartPosition = FormStartPosition.CenterScreen;
         }
 
-        public static DialogResult ShowDialog(IWin32Window c)
+        public static DialogResult ShowDialog(IWin32Window owner)
         {
-            return Ask(new CloseConfirmationScreen(), c);
+            return Ask(new CloseConfirmationScreen(), owner);
         }
 
         /// <summary>

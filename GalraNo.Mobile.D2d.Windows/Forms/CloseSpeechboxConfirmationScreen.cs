@@ -12,9 +12,9 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         {
         }
 
-        public static new DialogResult ShowDialog(IWin32Window c)
+        public static new DialogResult ShowDialog(IWin32Window owner)
         {
-            return Ask(new CloseSpeechboxConfirmationScreen(), c);
+            return Ask(new CloseSpeechboxConfirmationScreen(), owner);
         }
     }
 }

@@ -32,15 +32,14 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             StartPosition = FormStartPosition.CenterScreen;
         }
 
-        public static DialogResult ShowDialog(IWin32Window c)
+        public static DialogResult ShowDialog(IWin32Window owner)
         {
             using (var _CloseSpeechboxScreen = new CloseSpeechboxScreen())
             {
                 // TopMost is set before ShowDialog, which blocks until the dialog closes; the
                 // using block disposes the form only after the result is read.
                 _CloseSpeechboxScreen.TopMost = true;
-                var tr = ((Form)_CloseSpeechboxScreen).ShowDialog(c);
-                return tr;
+                return ((Form)_CloseSpeechboxScreen).ShowDialog(owner);
             }
         }
 

@@ -49,7 +49,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         private static string _speechrichtextmessage;
         public static bool RemovedSpaceFlagActive { get; set; } = true;
         // Declare a System.Windows.Forms.Timer object: 
-        System.Windows.Forms.Timer myTimer = new System.Windows.Forms.Timer();
+        System.Windows.Forms.Timer copiedTimer = new System.Windows.Forms.Timer();
         private Rectangle originalFormSize;
         private Rectangle originalPanel2Size;
 
@@ -764,9 +764,9 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             if (_speechrichtextmessage.Length > 0)
             {
                 // Add event handler. 
-                myTimer.Interval = MessageContent.BtnCopiedTimeInterval;
-                myTimer.Tick -= new EventHandler(myTimer_Tick);
-                myTimer.Tick += new EventHandler(myTimer_Tick);
+                copiedTimer.Interval = MessageContent.BtnCopiedTimeInterval;
+                copiedTimer.Tick -= new EventHandler(copiedTimer_Tick);
+                copiedTimer.Tick += new EventHandler(copiedTimer_Tick);
 
                 // Setting the Focus to the end of words/line
 
@@ -792,7 +792,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
 
                 // The Windows Forms timer fires on the UI thread after BtnCopiedTimeInterval
                 // milliseconds. The tick handler restores the button.
-                myTimer.Start();
+                copiedTimer.Start();
             }
             else
             {
@@ -805,13 +805,13 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// <summary>
         /// Timer animation to replace the copied text on screen and perform diffrent background color operations.
         /// </summary>
-        private void myTimer_Tick(object sender, EventArgs e)
+        private void copiedTimer_Tick(object sender, EventArgs e)
         {
             CopyText_Button.Enabled = true;
             CopyText_Button.Text = "   Copy Text";
             CopyText_Button.BackColor = Color.FromArgb(236, 235, 235);
             // Stopping inside the first tick makes the timer one-shot per Start.
-            myTimer.Stop();
+            copiedTimer.Stop();
             // Turn off the timer. 
             CopyText_Button.TextAlign = ContentAlignment.MiddleLeft;
             CopyText_Button.Font = new System.Drawing.Font("Arial", 10F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -838,7 +838,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 // transparent.
                 if (opac > 0)
                 {
-                    MessageContent.defaultopacity = (double)opac / 100;
+                    MessageContent.defaultopacity = opac / 100;
                 }
                 _SpeechboxScreen.Opacity = MessageContent.defaultopacity;
             }));

@@ -39,8 +39,8 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
         {
             try
             {
-                    var ap = AutomationElement.FocusedElement;                
-                    var hwnd = new IntPtr(ap.Current.NativeWindowHandle);
+                    var focusedElement = AutomationElement.FocusedElement;                
+                    var hwnd = new IntPtr(focusedElement.Current.NativeWindowHandle);
                     if (hwnd == IntPtr.Zero)
                     {
                         throw new Exception("Form window not found.");
@@ -128,8 +128,7 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
         {
             uint processId;
             GetWindowThreadProcessId((int)GetForegroundWindow(), out processId);
-            var processName = Process.GetProcessById((int)processId);
-            return processName;
+            return Process.GetProcessById((int)processId);
         }
         public static int CountNewLines(string text)
         {

@@ -4,8 +4,6 @@ using System;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
-using System.Text;
-using System.Threading;
 
 namespace GalraNo.Mobile.D2d.Windows.Helpers
 {
@@ -30,13 +28,9 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
         public static string GetActiveProcessName()
         {
 
-            StringBuilder Buff = new StringBuilder(256);
             uint processId;
             ComApi.GetWindowThreadProcessId((int)ComApi.GetForegroundWindow(), out processId);
-            int threadId = Thread.CurrentThread.ManagedThreadId;
-            var ProcessName = Process.GetProcessById((int)processId).ProcessName;
-            var GetProcess = ProcessName.ToLower();
-            return GetProcess;
+            return Process.GetProcessById((int)processId).ProcessName.ToLower();
 
         }
 
@@ -44,7 +38,6 @@ namespace GalraNo.Mobile.D2d.Windows.Helpers
         {
             bool result = false;            
             string SecretKeyFolderPath= LocationProperties.SecretKeyFolderPath;
-            DirectoryInfo d = new DirectoryInfo(SecretKeyFolderPath);
             SecretKey = new ActivationKeyEnryption().ReadSecretKey(SecretKeyFolderPath + _SecretKeyFileName);
             if (File.Exists(SecretKeyFolderPath + _SecretKeyFileName) && !string.IsNullOrEmpty(SecretKey))
             {

@@ -30,7 +30,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
         private string activeProcessName;
         private bool isSeqMissed;
         private System.Threading.Timer SeqTimer;
-        private Dictionary<int, string> myDict = new Dictionary<int, string>();
+        private Dictionary<int, string> pendingMessages = new Dictionary<int, string>();
         private SpeechBox _SpeechboxScreen;
         private bool isSeqTimerThreadStarted;
         private ISpeechBoxCommandHandler _speechBoxCommandHandler;
@@ -96,7 +96,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                         commandValue != (int)NavigationShortKey.OpenSpeechBox))
                     {
                         // The gap timer flushes the same buffer and sequence number from a pool thread.
-                        lock (myDict) ManageStreamEvents(awsStreamDto, type);
+                        lock (pendingMessages) ManageStreamEvents(awsStreamDto, type);
                     }
                     else
                     {
@@ -126,12 +126,12 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                     isSeqMissed = false;
                     // A duplicate seq throws here from Dictionary.Add. ProcessData catches and
                     // logs the error, and the frame is lost.
-                    myDict.Add(streamText.seq, streamText.data);
+                    pendingMessages.Add(streamText.seq, streamText.data);
 
                     // Buffered chunks are flushed in order starting from LastStreamSequenceNumber.
                     // For example, if chunks 3 and 4 are buffered and 2 arrives, then 2, 3 and 4
                     // are typed and the next expected number becomes 5.
-                    while (myDict.Count > 0 && myDict.ContainsKey(MessageContent.LastStreamSequenceNumber))
+                    while (pendingMessages.Count > 0 && pendingMessages.ContainsKey(MessageContent.LastStreamSequenceNumber))
                     {
                         if (isSeqTimerThreadStarted)
                         {
@@ -141,7 +141,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                         // After anything is delivered, no gap timer is started below. If nothing
                         // can be delivered, a timer is started to force out the buffer.
                         isSeqMissed = true;
-                        string text = myDict[MessageContent.LastStreamSequenceNumber];
+                        string text = pendingMessages[MessageContent.LastStreamSequenceNumber];
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                         {
                             previousActiveProcessName = "speechbox";
@@ -166,7 +166,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
 
                         // The post-increment removes the delivered key and moves on to the next
                         // expected sequence number.
-                        myDict.Remove(MessageContent.LastStreamSequenceNumber++);
+                        pendingMessages.Remove(MessageContent.LastStreamSequenceNumber++);
                     }
 
                     if (!isSeqMissed && !isSeqTimerThreadStarted)
@@ -191,7 +191,7 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
                     // numbering starts again with each session; a new session drops what the
                     // last one left buffered, whose numbers the new chunks reuse.
                     MessageContent.LastStreamSequenceNumber = 1;
-                    myDict.Clear();
+                    pendingMessages.Clear();
                     GetActiveProcess.NgmUser = streamText.data;
                     CursorEvents.pairedMobileID = streamText.mobileID;
 
@@ -282,24 +282,24 @@ namespace GalraNo.Mobile.D2d.Windows.MessageProcess
             var periodTimeSpan = TimeSpan.FromSeconds(1);
             SeqTimer = new System.Threading.Timer((e) =>
             {
-                lock (myDict)
+                lock (pendingMessages)
                 if (++tickCount > 1)
                 {
                     tickCount = 0;
                     // The flush delivers every buffered chunk in key order even across a gap, and
                     // moves the expected number past the last one. For example, with 5 and 7
                     // buffered the next expected number is 8.
-                    foreach (var value in myDict.Keys.OrderBy(k => k).ToList())
+                    foreach (var value in pendingMessages.Keys.OrderBy(k => k).ToList())
                     {
                         if (GetActiveProcess._isSetTargetWindowEnabled)
                         {
                             _SpeechboxScreen.OpenTargetWindow();
-                            _SpeechboxScreen.SendStringToSpeechbox(myDict[value]);
+                            _SpeechboxScreen.SendStringToSpeechbox(pendingMessages[value]);
                         }
                         else
-                            isendStream.SendString(myDict[value]);
+                            isendStream.SendString(pendingMessages[value]);
 
-                        myDict.Remove(value);
+                        pendingMessages.Remove(value);
                         MessageContent.LastStreamSequenceNumber = value + 1;
                         SeqTimer.Dispose();
                         isSeqTimerThreadStarted = false;
