@@ -125,10 +125,10 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 // used, not the last match found above.
                 if (!isAfterCursor)
                 {
-                    var indxOfText = textBeforeCursor.IndexOf(textToSelect, StringComparison.OrdinalIgnoreCase);
-                    var end = (indxOfText + textToSelect.Length);
+                    var indexOfText = textBeforeCursor.IndexOf(textToSelect, StringComparison.OrdinalIgnoreCase);
+                    var end = (indexOfText + textToSelect.Length);
 
-                    return new IndexorDto { StartIndex = indxOfText, EndIndex = end };
+                    return new IndexorDto { StartIndex = indexOfText, EndIndex = end };
                 }
 
                 // When the word occurs on both sides, the match after the cursor wins.
@@ -213,10 +213,10 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
 
                 if (!isAfterCursor)
                 {
-                    var indxOfText = textBeforeCursor.IndexOf(textToSelect, StringComparison.OrdinalIgnoreCase);
-                    var end = (indxOfText + textToSelect.Length);
+                    var indexOfText = textBeforeCursor.IndexOf(textToSelect, StringComparison.OrdinalIgnoreCase);
+                    var end = (indexOfText + textToSelect.Length);
 
-                    return new IndexorDto { StartIndex = indxOfText, EndIndex = end };
+                    return new IndexorDto { StartIndex = indexOfText, EndIndex = end };
                 }
 
                 return new IndexorDto { StartIndex = startIndex, EndIndex = endIndex };

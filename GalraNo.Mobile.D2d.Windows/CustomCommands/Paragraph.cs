@@ -191,11 +191,11 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 Marshal.FreeHGlobal(emptyText);
 
                 int newLineSize = 0;
-                IndexorDto ifn = NextParagraphIndexes(splitUsingCursor, "Select", ref newLineSize);
+                IndexorDto nextIndexes = NextParagraphIndexes(splitUsingCursor, "Select", ref newLineSize);
 
-                if (ifn.StartIndex != -1 && ifn.EndIndex != -1)
+                if (nextIndexes.StartIndex != -1 && nextIndexes.EndIndex != -1)
                 {
-                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)ifn.StartIndex, (IntPtr)ifn.EndIndex);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)nextIndexes.StartIndex, (IntPtr)nextIndexes.EndIndex);
 
                     CustomCommandsHandler.HighLightSelectedArea(textArea);
                     logger.WriteInformationLog(GetType().Name, MethodBase.GetCurrentMethod().Name, "Succeeded");
@@ -219,16 +219,16 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 CustomCommandsHandler.RemovePlaceHolder(textArea, ref wholeText, splitUsingCursor.First().Length);
 
                 int newLineSize = 0;
-                IndexorDto ifn = NextParagraphIndexes(splitUsingCursor, "Delete", ref newLineSize);
+                IndexorDto nextIndexes = NextParagraphIndexes(splitUsingCursor, "Delete", ref newLineSize);
 
                 // This is the offset where the first break after the caret begins, which is the
                 // end of the current paragraph. The caret is parked there once the deletion is
                 // done. It is computed before the -1 check but only used after it.
-                int nextCaretPosition = ifn.StartIndex - newLineSize;
+                int nextCaretPosition = nextIndexes.StartIndex - newLineSize;
 
-                if (ifn.StartIndex != -1 && ifn.EndIndex != -1)
+                if (nextIndexes.StartIndex != -1 && nextIndexes.EndIndex != -1)
                 {
-                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)ifn.StartIndex, (IntPtr)ifn.EndIndex);
+                    CustomCommandWinDllRef.SendMessage(textArea, CustomCommandsHandler.EM_SETSEL, (IntPtr)nextIndexes.StartIndex, (IntPtr)nextIndexes.EndIndex);
 
                     SendKeys.SendWait("{DEL}");
 

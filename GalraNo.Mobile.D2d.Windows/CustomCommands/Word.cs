@@ -156,10 +156,10 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 // of the current match, so the same match is not found again.
                 CustomCommandsHandler.AdjustCursorPosition(CursorPosition.Beginning);
                 string notePadText = CustomCommandsHandler.GetWindowText(textArea);
-                string[] getNotPadCursorPositionText = CustomCommandsHandler.GetCursorPosition(notePadText);
-                CustomCommandsHandler.RemovePlaceHolder(textArea, ref notePadText, getNotPadCursorPositionText.First().Length);
-                string splitBeforeCursor = getNotPadCursorPositionText.First();
-                string splitStartingAtCursor = getNotPadCursorPositionText.Last();
+                string[] splitUsingCursor = CustomCommandsHandler.GetCursorPosition(notePadText);
+                CustomCommandsHandler.RemovePlaceHolder(textArea, ref notePadText, splitUsingCursor.First().Length);
+                string splitBeforeCursor = splitUsingCursor.First();
+                string splitStartingAtCursor = splitUsingCursor.Last();
                 // Removes the placeholder the same way SelectWord does, before a new selection is
                 // set.
                 IntPtr emptyText = Marshal.StringToHGlobalUni(string.Empty);
@@ -201,9 +201,9 @@ namespace GalraNo.Mobile.D2d.Windows.CustomCommands
                 // before the cursor, so LastIndexOf finds the one before it.
                 CustomCommandsHandler.AdjustCursorPosition(CursorPosition.OneIndexToLeft);
                 string notePadText = CustomCommandsHandler.GetWindowText(textArea);
-                string[] getNotPadCursorPositionText = CustomCommandsHandler.GetCursorPosition(notePadText);
-                CustomCommandsHandler.RemovePlaceHolder(textArea, ref notePadText, getNotPadCursorPositionText.First().Length);
-                string splitBeforeCursor = getNotPadCursorPositionText.First();
+                string[] splitUsingCursor = CustomCommandsHandler.GetCursorPosition(notePadText);
+                CustomCommandsHandler.RemovePlaceHolder(textArea, ref notePadText, splitUsingCursor.First().Length);
+                string splitBeforeCursor = splitUsingCursor.First();
                 int startIndex = splitBeforeCursor.LastIndexOf(CustomCommandWinDllRef.WordtoSearch, StringComparison.OrdinalIgnoreCase);
                 if (startIndex != -1)
                 {

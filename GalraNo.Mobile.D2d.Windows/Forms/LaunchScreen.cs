@@ -354,8 +354,8 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                     DisablePairNewDeviceButton();
                     break;
                 case StreamType.disconnected:
-                    UnablePairNewdeviceButton();
-                    DisConnectConnected();
+                    EnablePairNewDeviceButton();
+                    ShowDisconnectedComponent();
                     break;
                 case StreamType.dictation:
                     StreamingPlayImage();
@@ -667,7 +667,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             _LaunchScreen.speechboxImage.Show();
             _LaunchScreen.lblSpeechbox.Show();
         }
-        public static void UnablePairNewdeviceButton()
+        public static void EnablePairNewDeviceButton()
         {
             _lblUsernameSize_Disconnect();
             _LaunchScreen.btnPair.Enabled = true;
@@ -684,7 +684,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// <summary>
         /// Shows the disconnected state and resets the OTP countdown
         /// </summary>
-        public static void DisConnectConnected()
+        public static void ShowDisconnectedComponent()
         {
             _LaunchScreen.btnPair.Enabled = true;
             _LaunchScreen.timer.Stop();
