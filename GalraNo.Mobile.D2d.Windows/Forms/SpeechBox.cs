@@ -38,14 +38,14 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
         /// Set to this box's own handle in SetTargetWindow. Being static, it is shared by every
         /// instance and read by the static methods.
         /// </summary>
-        private static IntPtr TargetWindowhandlept = IntPtr.Zero;
+        private static IntPtr TargetWindowHandle = IntPtr.Zero;
         public static bool isRemovedTopProperty { get; set; } = false;
         private static int _totalChars;
         /// <summary>
         /// One-shot flag. When true, the next Closing event goes through without a confirmation and
         /// resets it to false.
         /// </summary>
-        private static bool _isclosespeechbox = false;
+        private static bool _isCloseSpeechbox = false;
         private static string _speechrichtextmessage;
         public static bool RemovedSpaceFlagActive { get; set; } = true;
         // Declare a System.Windows.Forms.Timer object: 
@@ -131,7 +131,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             uint SWP_NOMOVE = 0x0002;
             uint SWP_NOSIZE = 0x0001;
             uint SWP_SHOWWINDOW = 0x0040;
-            ComApi.SetWindowPos(TargetWindowhandlept, ComApi.HWND_NOTOPMOST, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_SHOWWINDOW);
+            ComApi.SetWindowPos(TargetWindowHandle, ComApi.HWND_NOTOPMOST, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_SHOWWINDOW);
             // While this is true, OpenTargetWindow and OpenTargetWindowError do nothing.
             isRemovedTopProperty = true;
         }
@@ -146,7 +146,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 _SpeechboxScreen.lblCharacterCount.Text = "0 Characters";
 
                 // Remembered for the static z-order helpers, so they act on this box.
-                TargetWindowhandlept = this.Handle;
+                TargetWindowHandle = this.Handle;
 
                 // Order matters: bring the window to the foreground, pin it topmost, then restore
                 // it to normal state.
@@ -174,9 +174,9 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             
             if (isRemovedTopProperty == false)
             {
-                ComApi.SetForegroundWindow(TargetWindowhandlept);
-                ComApi.SetWindowPos(TargetWindowhandlept, ComApi.HWND_TOPMOST, 0, 0, 0, 0, ComApi.TOPMOST_FLAGS);
-                ComApi.ShowWindow(TargetWindowhandlept, ComApi.SW_SHOWNORMAL);
+                ComApi.SetForegroundWindow(TargetWindowHandle);
+                ComApi.SetWindowPos(TargetWindowHandle, ComApi.HWND_TOPMOST, 0, 0, 0, 0, ComApi.TOPMOST_FLAGS);
+                ComApi.ShowWindow(TargetWindowHandle, ComApi.SW_SHOWNORMAL);
 
                 speechBoxWPFControl.Child.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.DataBind,
                     new Action(() =>
@@ -195,9 +195,9 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             // by a constructor.
             if (isRemovedTopProperty == false)
             {
-                ComApi.SetForegroundWindow(TargetWindowhandlept);
-                ComApi.SetWindowPos(TargetWindowhandlept, ComApi.HWND_TOPMOST, 0, 0, 0, 0, ComApi.TOPMOST_FLAGS);
-                ComApi.ShowWindow(TargetWindowhandlept, ComApi.SW_SHOWNORMAL);
+                ComApi.SetForegroundWindow(TargetWindowHandle);
+                ComApi.SetWindowPos(TargetWindowHandle, ComApi.HWND_TOPMOST, 0, 0, 0, 0, ComApi.TOPMOST_FLAGS);
+                ComApi.ShowWindow(TargetWindowHandle, ComApi.SW_SHOWNORMAL);
 
                 _SpeechboxScreen.speechBoxWPFControl.Child.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.DataBind,
                     new Action(() =>
@@ -521,7 +521,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                     GetActiveProcess._isSetTargetWindowEnabled = false;
                     // Set before Close so the Closing handler lets this close through without
                     // asking a second time.
-                    _isclosespeechbox = true;
+                    _isCloseSpeechbox = true;
                     Close();
                     LaunchScreen._LaunchScreen.showSpeechboxBtn();
                 }
@@ -529,7 +529,7 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
                 {
                     // If the user has pressed No, that need to continue the Speech box screen 
                     logger.WriteInformationLog(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "SpeechBox > Confirmation popup > No");
-                    _isclosespeechbox = false;
+                    _isCloseSpeechbox = false;
                     // Restores the opacity the user chose, read from the saved default, and the
                     // topmost state that RemoveTopMostWindowProperty took away.
                     Opacity = MessageContent.defaultopacity;
@@ -639,9 +639,9 @@ namespace GalraNo.Mobile.D2d.Windows.Forms
             logger.WriteInformationLog(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "SpeechBox closed");
 
             // Consumed once, so a later close asks again.
-            if (_isclosespeechbox == true)
+            if (_isCloseSpeechbox == true)
             {
-                _isclosespeechbox = false;
+                _isCloseSpeechbox = false;
                 e.Cancel = false;
                 return;
             }
